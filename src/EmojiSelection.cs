@@ -343,9 +343,7 @@ public class EmojiSelection : MonoBehaviour {
 			emojiPages [currentPage] [i].enabled = true;
 		}
 
-		// The page before is only touched when it is above page 0, so page 0 stays as it is while
-		// viewing page 1.
-		if (currentPage - 1 > 0) {
+		if (currentPage - 1 >= 0) {
 			for (int i = 0; i < emojiPages [currentPage - 1].Count; i++) {
 				emojiPages [currentPage - 1] [i].enabled = true;
 			}
@@ -382,7 +380,7 @@ public class EmojiSelection : MonoBehaviour {
 		// The selection is saved as the picker starts to close.
 		ObscuredPrefs.SetInt (AccessToken.CurrentAccessToken.UserId + "SelectedEmoji", selectedEmoji);
 
-		if (currentPage - 1 > 0) {
+		if (currentPage - 1 >= 0) {
 			for (int i = 0; i < emojiPages [currentPage - 1].Count; i++) {
 				emojiPages [currentPage - 1] [i].enabled = false;
 			}

@@ -27,7 +27,14 @@ public class FriendButton : MonoBehaviour, IComparable<FriendButton> {
 
 	public int CompareTo(FriendButton other){
 		
-		// Sorts by friend name; a null friendName on the left side throws.
+		// Sorts by friend name; null names go last.
+		if (friendName == null && other.friendName == null) {
+			return 0;
+		} else if (friendName == null){
+			return 1;
+		} else if (other.friendName == null){
+			return -1;
+		}
 		return friendName.CompareTo(other.friendName);
 
 	}

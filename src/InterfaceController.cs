@@ -42,7 +42,12 @@ public class InterfaceController : MonoBehaviour {
 	}
 
 	public void ActivityPressed () {
-		if(!lockButtons) {
+		// Until the social tutorial key exists, Activity opens the Social tab so the tutorial
+		// runs first.
+		if(!CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("FirstSocialTutorial")) {
+			SocialTabPressed();
+		}
+		else if(!lockButtons) {
 			StartCoroutine(LockButtons());
 
 			AudioControler.aCS.ButtonHitFX();
@@ -53,10 +58,6 @@ public class InterfaceController : MonoBehaviour {
 			if(!DVHustle.dVHS.serverConnectionSuccess) {
 				DVHustle.dVHS.CheckServerForceUpgrade();
 			}
-			// Until the social tutorial key exists, Activity falls through to the Social tab so
-			// the tutorial runs first. That call hits the button lock just set and returns, so the
-			// first tap only plays the sound.
-			if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("FirstSocialTutorial")) {
 				// Stored before any login so the login flow knows which tab to open once it
 				// finishes.
 				ParseCode.pcs.targetInterface = Interfaces.activity;
@@ -77,10 +78,6 @@ public class InterfaceController : MonoBehaviour {
 					Notifications.ns.ShowNotification("Logging in.", true, false, false, 5);
 					ParseCode.pcs.FBLogin();
 				}
-			}
-				else {
-					SocialTabPressed();
-				}	
 			}
 			else {
 				Notifications.ns.ShowNotification("An update is required to play online.", false, true, false, 5);

@@ -65,8 +65,8 @@ public class LevelUp : MonoBehaviour {
 
 		backgroundFade.enabled = false;
 
-		// Waits for group 20's lerp time so the screen closes before the component goes off.
-		yield return new WaitForSeconds(GroupController.gcs.allGroups[20].lerpMultiplier);
+		// Waits one group 20 animation so the screen closes before the component goes off.
+		yield return new WaitForSeconds(1 / GroupController.gcs.allGroups[20].lerpMultiplier);
 		enabled = false;
 	}
 

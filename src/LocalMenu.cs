@@ -50,7 +50,7 @@ public class LocalMenu : MonoBehaviour
 	{
 		yield return null;
 		yield return null;
-		if (InterfaceController.ics.currentInterface == InterfaceController.Interfaces.localMenu)
+		if (InterfaceController.ics.currentInterface == InterfaceController.Interfaces.local)
 		{
 			ChartboostAds.cas.CheckExp();
 			this.ClearButtons();

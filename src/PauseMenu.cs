@@ -131,7 +131,7 @@ public class PauseMenu : MonoBehaviour {
 					soundImage.sprite = musicOnSprite;
 				}
 				else if (PlayerPrefs.GetInt ("SoundEffectsOn") == 1) {
-					soundImage.sprite = musicOnSprite;
+					soundImage.sprite = effectsOnSprite;
 				}
 				else {
 					soundImage.sprite = soundOffSprite;

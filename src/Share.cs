@@ -87,7 +87,7 @@ public class Share : MonoBehaviour {
 
     void AndroidTextShare()
     {
-
+        AndroidSocialGate.StartShareIntent(gameName, textToShare, null, string.Empty);
     }
 
     void AndroidImageShare()
@@ -141,7 +141,7 @@ public class Share : MonoBehaviour {
         AndroidSocialGate.StartShareIntent(textToShare, "http://www.games-studio.example/DownloadFreeForiOS.html", appIcon, "facebook.katana");
 
         // Android gives no post result, so the reward runs on a fixed 3 s timer whatever the user
-        // does and whatever rewardShare is.
+        // does.
         Invoke("SuccessPost", 3.0f);
     }
 
@@ -150,10 +150,13 @@ public class Share : MonoBehaviour {
     /// </summary>
     void SuccessPost()
     {
+        if (rewardShare)
+        {
         CustomPopUp.cpus.enabled = false;
         ShopMenu.sms.RewardShareComplete();
         rewardShare = false;
         AnalyticsIntegration.uas.RewardedShareCompleted();
+        }
     }
 
     IEnumerator ForFacebook()

@@ -283,7 +283,7 @@ public class SocialTab : MonoBehaviour
 					}
 				}
 			}
-			else if (socialFolder.anchoredPosition.y + botBoundary > -Screen.height * canvasModifier + 256)
+			else if (socialFolder.anchoredPosition.y + botBoundary > screenBoundary)
 			{
 				if (releaseVelocity != 0)
 				{
@@ -296,7 +296,7 @@ public class SocialTab : MonoBehaviour
 				else
 				{
 					velocityTimer += Time.deltaTime * 2;
-					velocityCalc = Mathf.Lerp(velocityCalc, -Screen.height * canvasModifier + 256 - botBoundary, velocityTimer);
+					velocityCalc = Mathf.Lerp(velocityCalc, screenBoundary - botBoundary, velocityTimer);
 
 					if (velocityTimer >= 0.6f)
 					{
