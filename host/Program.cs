@@ -1,0 +1,14 @@
+// The start: builds the scene, runs the frames and reads a user's typed commands (shared/DESIGN.md, "The start").
+using System;
+
+public static class Program
+{
+	public static void Main()
+	{
+		SceneBuilder.Build();
+		string line;
+		while ((line = Console.ReadLine()) != null && Commands.Run(line))
+		{
+		}
+	}
+}

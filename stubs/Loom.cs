@@ -1,0 +1,21 @@
+// Replacement for the Loom main-thread dispatcher plugin: actions queued from any thread run on the main
+// thread at the start of the next frame (EngineHost.Step).
+using System;
+using System.Collections.Generic;
+
+public static class Loom
+{
+	static readonly List<Action> queue = new List<Action>();
+
+	public static void QueueOnMainThread(Action action) { lock (queue) queue.Add(action); }
+
+	internal static void Drain()
+	{
+		Action[] run;
+		lock (queue) { run = queue.ToArray(); queue.Clear(); }
+		foreach (var a in run)
+			try { a(); } catch (Exception e) { UnityEngine.Debug.LogException(e); }
+	}
+
+	internal static void Clear() { lock (queue) queue.Clear(); }
+}

@@ -1,0 +1,117 @@
+// Stands in for the Unity engine's assets and renderers: Texture2D, Sprite, Font, AudioClip, AudioSource,
+// SpriteRenderer, Canvas and RectTransformUtility (no drawing, no sound).
+using System;
+
+namespace UnityEngine
+{
+	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+
+	public class Texture : Object
+	{
+		public virtual int width { get; set; }
+		public virtual int height { get; set; }
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
+		public bool LoadImage(byte[] data)
+		{
+			if (data == null || data.Length < 24 || data[0] != 0x89 || data[1] != (byte)'P' || data[2] != (byte)'N' || data[3] != (byte)'G') return false;
+			width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+			height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+			return true;
+		}
+		internal static Texture2D FromBytes(byte[] data) { var t = new Texture2D(256, 256); t.LoadImage(data); return t; }
+		public void ReadPixels(Rect source, int destX, int destY) { }
+		public void Apply() { }
+	}
+
+	public sealed class Sprite : Object
+	{
+		public Texture2D texture { get; private set; }
+		public Rect rect { get; private set; }
+		public Vector2 pivot { get; private set; }
+		public float pixelsPerUnit { get; private set; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100) =>
+			new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
+	}
+
+	public sealed class Font : Object
+	{
+		public Font() { }
+		public Font(string name) { this.name = name; }
+		public void RequestCharactersInTexture(string characters, int size = 0, FontStyle style = FontStyle.Normal) { }
+	}
+
+	public sealed class AudioClip : Object
+	{
+		public float length { get; private set; }
+		public int samples { get; private set; }
+		public int channels { get; private set; }
+		public int frequency { get; private set; }
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
+			new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = (float)lengthSamples / frequency };
+	}
+
+	public sealed class AudioSource : Behaviour
+	{
+		public AudioClip clip { get; set; }
+		public float volume { get; set; } = 1;
+		public float pitch { get; set; } = 1;
+		public bool mute { get; set; }
+		public bool loop { get; set; }
+		public bool playOnAwake { get; set; }
+		bool playing;
+		float offset, startedAt;
+		float Elapsed => offset + (Time.realtimeSinceStartup - startedAt) * Math.Abs(pitch);
+		public bool isPlaying => playing && isActiveAndEnabled && clip != null && (loop || Elapsed < clip.length);
+		public float time
+		{
+			get { if (!playing || clip == null || clip.length <= 0) return offset; return loop ? Elapsed % clip.length : Math.Min(Elapsed, clip.length); }
+			set { offset = value; startedAt = Time.realtimeSinceStartup; }
+		}
+		public void Play() { if (!isActiveAndEnabled) return; playing = true; offset = 0; startedAt = Time.realtimeSinceStartup; }
+		public void Stop() { playing = false; offset = 0; }
+		public void Pause() { offset = time; playing = false; }
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled { get; set; } = true;
+		public int sortingOrder { get; set; }
+		public string sortingLayerName { get; set; } = "Default";
+	}
+
+	public sealed class SpriteRenderer : Renderer
+	{
+		public Sprite sprite { get; set; }
+		public Color color { get; set; } = Color.white;
+		public bool flipX { get; set; }
+		public bool flipY { get; set; }
+	}
+
+	public sealed class Canvas : Behaviour
+	{
+		public RenderMode renderMode { get; set; }
+		public int sortingOrder { get; set; }
+		public float scaleFactor { get; set; } = 1;
+		public Camera worldCamera { get; set; }
+	}
+
+	public static class RectTransformUtility
+	{
+		// The rect is centred (by pivot) on the element's world position, which is in screen pixels.
+		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam = null)
+		{
+			Vector2 size = Vector2.Scale(rect.Size(), rect.lossyScale), p = rect.position;
+			Vector2 min = p - Vector2.Scale(size, rect.pivot);
+			return screenPoint.x >= min.x && screenPoint.x <= min.x + size.x && screenPoint.y >= min.y && screenPoint.y <= min.y + size.y;
+		}
+	}
+}
