@@ -156,7 +156,7 @@ public static class SceneBuilder
 		lm.gameAmountButtons = amounts.Select(a => ChoiceButton(a + " games", localMenu)).ToList();
 		lm.pointButtons = points.Select(p => ChoiceButton(p + " points", localMenu)).ToList();
 		lm.defaultOrange = new Color(1f, 0.5f, 0f, 1f);
-		g[16] = Group("LocalMenu", lm.gameAmountButtons.Concat(lm.pointButtons).Select(b => b.GetComponent<Image>()), new Text[0]);
+		g[16] = Group("LocalMenu", lm.gameAmountButtons.Concat(lm.pointButtons).Select(b => b.GetComponent<Image>()), lm.gameAmountButtons.Concat(lm.pointButtons).Select(b => b.transform.GetChild(1).GetComponent<Text>()));
 		g[16].images = g[16].images.Concat(new[] { Img("LocalMenu.playButton", localMenu, false) }).ToArray();
 		g[17] = GameSelection(mm);
 		PauseMenu pm = Get<PauseMenu>();
@@ -202,9 +202,9 @@ public static class SceneBuilder
 		sw.continueButton = Btn("ShowWinner.continueButton", canvas).GetComponent<Image>();
 		Notifications no = Get<Notifications>();
 		no.noButton = Btn("Notifications.noButton", canvas).GetComponent<Image>();
-		Txt("No", no.noButton.transform, true, "No");
+		Txt("No", no.noButton.transform, false, "No");
 		no.yesButton = Btn("Notifications.yesButton", canvas).GetComponent<Image>();
-		Txt("Yes", no.yesButton.transform, true, "Yes");
+		Txt("Yes", no.yesButton.transform, false, "Yes");
 		no.notificationText = Txt("Notifications.notificationText", canvas);
 		no.notificationGroup = Group("Notification", new[] { no.notificationBox = Img("Notifications.notificationBox", canvas) }, new[] { no.notificationText });
 		EmojiSelection es = Get<EmojiSelection>();
@@ -374,6 +374,7 @@ public static class SceneBuilder
 			else if (t == typeof(GameObject)) v = Obj(prefix + f.Name, parent);
 			else if (t == typeof(RectTransform) || t == typeof(Transform)) v = Obj(prefix + f.Name, canvas).transform;
 			else if (t == typeof(Button)) v = Btn(prefix + f.Name, canvas);
+			else if (t == typeof(Text)) v = Txt(prefix + f.Name, canvas, false);
 			else if (typeof(Component).IsAssignableFrom(t) && t.Assembly != typeof(MainMenu).Assembly) v = Obj(prefix + f.Name, canvas).AddComponent(t);
 			else if (t == typeof(GroupLayout)) v = Group(prefix + f.Name, new Image[0], new Text[0]);
 			else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), 0);
