@@ -21,6 +21,9 @@ public static class SceneBuilder
 	public static GameObject Build()
 	{
 		EngineHost.Reset();
+		ChartboostSDK.Chartboost.Reset();
+		IOSSocialManager.Reset();
+		GameCenterManager.Reset();
 		GameObject root = new GameObject("Scene");
 		root.SetActive(false);
 		prefabs = new GameObject("Prefabs").transform;
@@ -145,7 +148,8 @@ public static class SceneBuilder
 		g[9] = Blanks("TutorialTop", 1);
 		g[10] = Blanks("TutorialBottom", 1);
 		g[11] = Blanks("LocalResults", 1, mm.mostPointsText = Txt("MainMenu.mostPointsText", canvas), mm.bestAccuracyText = Txt("MainMenu.bestAccuracyText", canvas), mm.bestReflexText = Txt("MainMenu.bestReflexText", canvas), mm.coinBonus = Txt("MainMenu.coinBonus", canvas));
-		g[12] = Blanks("Settings", 1);
+		SettingsMenu se = Get<SettingsMenu>();
+		g[12] = Group("Settings", new[] { se.musicSwitch = Img("SettingsMenu.musicSwitch", canvas), se.effectsSwitch = Img("SettingsMenu.effectsSwitch", canvas) }, new Text[0]);
 		g[13] = Blanks("Credits", 1);
 		LoadOnline lo = Get<LoadOnline>();
 		g[14] = Blanks("OnlineIntroTop", 1, lo.topNameText = Txt("LoadOnline.topNameText", canvas), lo.topLevelText = Txt("LoadOnline.topLevelText", canvas), lo.topWinsText = Txt("LoadOnline.topWinsText", canvas));
@@ -170,6 +174,10 @@ public static class SceneBuilder
 		lu.backgroundFade = Img("LevelUp.backgroundFade", canvas, false);
 		gc.allGroups = g;
 
+		ShopMenu sh = Get<ShopMenu>();
+		sh.gameIcons = Games.Select(n => Img("ShopMenu." + n, canvas)).ToList();
+		sh.shopGroup = Group("Shop", sh.gameIcons.Concat(new[] { Btn("ShopMenu.backButton", canvas).GetComponent<Image>() }), new[] { Txt("ShopMenu.title", canvas, false, "Shop") });
+
 		// Score: the player buttons' colour and its answer popups.
 		sc.defaultColor = Color.white;
 
@@ -193,6 +201,8 @@ public static class SceneBuilder
 		st.emojiButtonImage = Btn("SocialTab.emojiButtonImage", canvas).GetComponent<Image>();
 		st.socialFolder = (RectTransform)Obj("SocialTab.socialFolder", canvas).transform;
 		st.profileName = "";
+		st.profileLevelText = Txt("SocialTab.profileLevelText", canvas, false);
+		st.profileTexts = new List<Text> { st.profileLevelText };
 		st.FriendContainerPrefab = FriendPrefab();
 
 		// ShowWinner's buttons, Notifications' yes/no, EmojiSelection's pages.
@@ -361,7 +371,7 @@ public static class SceneBuilder
 		string prefix = owner.GetType().Name + ".";
 		foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
 		{
-			if (f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(owner) != null) continue;
+			if (f.IsStatic || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(owner) != null) continue;
 			if (owner is SocialTab && f.Name == "profilePicture") continue;
 			Type t = f.FieldType;
 			object v = null;

@@ -852,13 +852,13 @@ public class Score : MonoBehaviour
 
 					// Add points to the lowest player
 					totalScore [bonusPos] = totalScore [bonusPos] + 5;		// Add points to the correct score
-				}  // something on the list
-				
-				// Change this player's score
-				playerScores [bonusPos].text = "+5 Points!";				// Display +5 Points 
 
-				// Change the player background
-				playerImages [bonusPos].color = Color.green;				// Change the color of the image	
+					// Change this player's score
+					playerScores [bonusPos].text = "+5 Points!";				// Display +5 Points 
+
+					// Change the player background
+					playerImages [bonusPos].color = Color.green;				// Change the color of the image	
+				}  // something on the list
 
 			} // if there is multiple players
 			else if (onlineMatch == true)								// if we are alone in an online match
@@ -1182,6 +1182,7 @@ public class Score : MonoBehaviour
 			truesMissed = 0f;
 			falseHit = 0f;
 			bonusPoints = 0;
+			bonusPos = 0;
 			// totalTime accumulates in GetStats with +=, so it must start from zero for each
 			// match.
 			totalTime = 0f;

@@ -17,5 +17,7 @@ public static class Loom
 			try { a(); } catch (Exception e) { UnityEngine.Debug.LogException(e); }
 	}
 
+	internal static bool Pending { get { lock (queue) return queue.Count > 0; } }
+
 	internal static void Clear() { lock (queue) queue.Clear(); }
 }

@@ -21,6 +21,28 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) => Input.Queue(key);
 		public static void AddTouch(Vector2 pos, TouchPhase phase) => Input.Queue(pos, phase);
 		public static int FrameCount => Engine.frame;
+
+		// Work the stand-ins run on other threads (backend calls, downloads). Each frame waits for it to end and
+		// for its continuations to post to Loom, so a run is repeatable however fast frames go.
+		static readonly List<System.Threading.Tasks.Task> tracked = new List<System.Threading.Tasks.Task>();
+		public static T Track<T>(T task) where T : System.Threading.Tasks.Task { lock (tracked) tracked.Add(task); return task; }
+
+		internal static void Settle()
+		{
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			bool finished = false;
+			while (clock.ElapsedMilliseconds < 10000)
+			{
+				int open;
+				lock (tracked) { finished |= tracked.RemoveAll(t => t.IsCompleted) > 0; open = tracked.Count; }
+				if (open > 0) { System.Threading.Thread.Sleep(1); continue; }
+				if (!finished) return;
+				var grace = System.Diagnostics.Stopwatch.StartNew();
+				while (!Loom.Pending && grace.ElapsedMilliseconds < 100) System.Threading.Thread.Sleep(1);
+				finished = false;
+				lock (tracked) if (tracked.Count == 0) return;
+			}
+		}
 	}
 
 	public static class Time
@@ -359,6 +381,7 @@ namespace UnityEngine
 		{
 			inStep = true;
 			Input.BeginFrame();
+			EngineHost.Settle();
 			Loom.Drain();
 			for (int guard = 0; starts.Count > 0 && guard < 100; guard++)
 			{

@@ -17,7 +17,7 @@ namespace UnityEngine
 		Texture2D tex;
 		public string url { get; }
 
-		public WWW(string url) { this.url = url; Task.Run(Fetch); }
+		public WWW(string url) { this.url = url; EngineHost.Track(Task.Run(Fetch)); }
 
 		async Task Fetch()
 		{
