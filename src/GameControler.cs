@@ -31,7 +31,7 @@ public class GameControler : MonoBehaviour
 	{
 		MainMenu mm = MainMenu.mms;
 
-		// The first game of a match is started by MainMenu, the others are recorded by StartGame
+		// MainMenu starts the first game of a match unrecorded; EndGame records the others
 		if (mm.lastGames.Count == 0)
 		{
 			mm.lastGames.Add (this);

@@ -216,8 +216,8 @@ public class MainMenu : MonoBehaviour
 
 		int totalGamesPlayed = ObscuredPrefs.GetInt ("GameAmount");
 
-		// Games actually played. Otherwise it equals totalGamesPlayed minus gamesToPlay, which
-		// still holds the full count when the match ends normally.
+		// Games actually played: totalGamesPlayed minus gamesToPlay, which counts down to 0 when
+		// the match ends normally.
 		int gamesPlayed = totalGamesPlayed - gamesToPlay;
 
 
