@@ -7,8 +7,16 @@ public static class Program
 	{
 		SceneBuilder.Build();
 		string line;
-		while ((line = Console.ReadLine()) != null && Commands.Run(line))
+		while ((line = Console.ReadLine()) != null)
 		{
+			try
+			{
+				if (!Commands.Run(line)) break;
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("command failed: " + (e.InnerException ?? e).Message);
+			}
 		}
 	}
 }

@@ -117,6 +117,7 @@ public static class SceneBuilder
 
 		// MainMenu: the games, the player-select slots and the results bars.
 		mm.pooledGames = Games.Select(g => s[g]).ToList();
+		mm.theCanvas = Get<LoadOnline>().theCanvas = (RectTransform)canvas;
 		Transform select = Obj("PlayerSelect", canvas).transform;
 		mm.playerSelect = new List<Image>();
 		mm.playerSelectBorder = new List<Image>();

@@ -1,5 +1,5 @@
 // Replacement for the Loom main-thread dispatcher plugin: actions queued from any thread run on the main
-// thread at the start of the next frame (EngineHost.Step).
+// thread in the next frame, after the pending Starts and before the Updates (EngineHost.Step).
 using System;
 using System.Collections.Generic;
 

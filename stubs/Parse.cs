@@ -26,7 +26,7 @@ namespace Parse
 		public static Task<ParseUser> LogInAsync (string userId, string accessToken, DateTime expiration)
 		{
 			return UnityEngine.EngineHost.Track (Task.Run (() => ParseUser.CurrentUser = new ParseUser { FacebookId = userId,
-				ObjectId = Backend.Run (d => (string)Backend.User (d, userId)["ObjectId"]) }));
+				ObjectId = Backend.Run (d => (string)Backend.User (d, userId)["ObjectId"]) }), true);
 		}
 
 		public static bool IsLinked (ParseUser user)
@@ -40,7 +40,7 @@ namespace Parse
 		public static Task<T> CallFunctionAsync<T> (string name, IDictionary<string, object> parameters)
 		{
 			ParseUser user = ParseUser.CurrentUser;
-			return UnityEngine.EngineHost.Track (Task.Run (() => (T)(object)Backend.Call (name, user, parameters)));
+			return UnityEngine.EngineHost.Track (Task.Run (() => (T)(object)Backend.Call (name, user, parameters)), true);
 		}
 	}
 

@@ -1,3 +1,9 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
 using Xunit;
 
 public class StartUpTests
@@ -6,10 +12,84 @@ public class StartUpTests
 	public void WakesWithTheLocalTabAndFirstRunDefaults()
 	{
 		Game.Start(skipGuide: false);
-		Game.Wait(2);
+		Game.Wait(1.4f);
+		Assert.False(Game.Get<bool>("AudioControler.musicAudio.isPlaying"));
+		Game.Wait(0.2f);
+		Assert.True(Game.Get<bool>("AudioControler.musicAudio.isPlaying"));
 		Assert.True(Game.Shows("Coins: 0"));
 		Assert.True(Game.Shows("Hearts: 5 / 5"));
-		Assert.Equal(10, UnityEngine.PlayerPrefs.GetInt("GameAmount"));
-		Assert.Equal(0, UnityEngine.PlayerPrefs.GetInt("PointAmount"));
+		Assert.Equal(10, PlayerPrefs.GetInt("GameAmount"));
+		Assert.Equal(0, PlayerPrefs.GetInt("PointAmount"));
+		Assert.Equal(1, PlayerPrefs.GetInt("ArrowBullseye"));
+		Assert.Equal(-1, PlayerPrefs.GetInt("Astroids"));
+		Assert.Equal(13, MainMenu.mms.pooledSelectedGames.Count);
+	}
+
+	static int FreePort()
+	{
+		var l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
+	}
+
+	static Process GameServer(int port)
+	{
+		string root = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+		var p = Process.Start(new ProcessStartInfo("python3", $"-m http.server {port} --bind 127.0.0.1 --directory {Path.Combine(root, "stubs", "game-server")}") { RedirectStandardOutput = true, RedirectStandardError = true });
+		for (var clock = Stopwatch.StartNew(); clock.ElapsedMilliseconds < 10000; System.Threading.Thread.Sleep(50))
+		{
+			try { using var c = new TcpClient("127.0.0.1", port); return p; } catch (SocketException) { }
+		}
+		p.Kill();
+		throw new Exception("game server stand-in did not start");
+	}
+
+	[Fact]
+	public void DVHustleReadsTheGameServerAndHandsDvNumToTheAds()
+	{
+		int port = FreePort();
+		using Process server = GameServer(port);
+		try
+		{
+			Environment.SetEnvironmentVariable("WWW_HOSTS", "game-server.example=127.0.0.1:" + port);
+			Game.Start();
+			Game.Wait(0.5f);
+			Assert.Equal(3, Game.Get<int>("DVHustle.howManyGamesTillPopup"));
+			Assert.Equal(3, ChartboostAds.cas.dvNum);
+			Assert.True(DVHustle.dVHS.serverConnectionSuccess);
+			Assert.False(DVHustle.dVHS.forceAnUpgrade);
+			ChartboostAds.cas.dvNum = 0;
+			DVHustle.dVHS.SendMessage("CheckServerAds");
+			Game.Wait(0.5f);
+			Assert.Equal(3, ChartboostAds.cas.dvNum);
+		}
+		finally
+		{
+			server.Kill();
+			Environment.SetEnvironmentVariable("WWW_HOSTS", null);
+		}
+	}
+
+	[Fact]
+	public void WithTheServerDownDVHustleRetriesAndKeepsItsDefaults()
+	{
+		Environment.SetEnvironmentVariable("WWW_HOSTS", "game-server.example=127.0.0.1:" + FreePort());
+		try
+		{
+			Game.Start();
+			Game.Wait(4.5f);
+			Assert.Equal(2, Game.Get<int>("DVHustle.adTries"));
+			Game.Wait(40);
+			Assert.Equal(6, Game.Get<int>("DVHustle.adTries"));
+			Assert.Equal(5, Game.Get<int>("DVHustle.upgradeTries"));
+			Assert.Equal(0, DVHustle.dVHS.howManyGamesTillPopup);
+			Assert.Equal(3, ChartboostAds.cas.dvNum);
+			Assert.False(DVHustle.dVHS.serverConnectionSuccess);
+			Assert.False(DVHustle.dVHS.forceAnUpgrade);
+		}
+		finally { Environment.SetEnvironmentVariable("WWW_HOSTS", null); }
 	}
 }

@@ -22,25 +22,33 @@ namespace UnityEngine
 		public static void AddTouch(Vector2 pos, TouchPhase phase) => Input.Queue(pos, phase);
 		public static int FrameCount => Engine.frame;
 
-		// Work the stand-ins run on other threads (backend calls, downloads). Each frame waits for it to end and
-		// for its continuations to post to Loom, so a run is repeatable however fast frames go.
-		static readonly List<System.Threading.Tasks.Task> tracked = new List<System.Threading.Tasks.Task>();
-		public static T Track<T>(T task) where T : System.Threading.Tasks.Task { lock (tracked) tracked.Add(task); return task; }
+		// Work the stand-ins run on other threads (backend calls, downloads). Each frame waits for it to end and,
+		// where the game's continuations post back through Loom (posts), for that post, so a run is repeatable
+		// however fast frames go.
+		static readonly List<(System.Threading.Tasks.Task task, bool posts)> tracked = new List<(System.Threading.Tasks.Task, bool)>();
+		public static T Track<T>(T task, bool posts = false) where T : System.Threading.Tasks.Task { lock (tracked) tracked.Add((task, posts)); return task; }
 
 		internal static void Settle()
 		{
 			var clock = System.Diagnostics.Stopwatch.StartNew();
-			bool finished = false;
+			bool awaiting = false;
+			long graceFrom = -1;
 			while (clock.ElapsedMilliseconds < 10000)
 			{
 				int open;
-				lock (tracked) { finished |= tracked.RemoveAll(t => t.IsCompleted) > 0; open = tracked.Count; }
-				if (open > 0) { System.Threading.Thread.Sleep(1); continue; }
-				if (!finished) return;
-				var grace = System.Diagnostics.Stopwatch.StartNew();
-				while (!Loom.Pending && grace.ElapsedMilliseconds < 100) System.Threading.Thread.Sleep(1);
-				finished = false;
-				lock (tracked) if (tracked.Count == 0) return;
+				lock (tracked)
+				{
+					awaiting |= tracked.Any(t => t.task.IsCompleted && t.posts);
+					tracked.RemoveAll(t => t.task.IsCompleted);
+					open = tracked.Count;
+				}
+				if (open == 0)
+				{
+					if (!awaiting || Loom.Pending) return;
+					if (graceFrom < 0) graceFrom = clock.ElapsedMilliseconds;
+					if (clock.ElapsedMilliseconds - graceFrom > 1500) return;
+				}
+				System.Threading.Thread.Sleep(1);
 			}
 		}
 	}
@@ -382,7 +390,6 @@ namespace UnityEngine
 			inStep = true;
 			Input.BeginFrame();
 			EngineHost.Settle();
-			Loom.Drain();
 			for (int guard = 0; starts.Count > 0 && guard < 100; guard++)
 			{
 				var batch = starts.ToArray();
@@ -395,6 +402,7 @@ namespace UnityEngine
 					Message(b, "Start");
 				}
 			}
+			Loom.Drain();
 			Each("Update");
 			foreach (var i in invokes.ToArray())
 			{
