@@ -44,8 +44,9 @@ public static class Commands
 	{
 		int dot = target.LastIndexOf('.');
 		MonoBehaviour b = Live(target.Substring(0, dot));
+		string name = target.Substring(dot + 1);
 		MethodInfo m = b.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-			.First(x => x.Name == target.Substring(dot + 1) && x.GetParameters().Length == (arg == null ? 0 : 1) || x.Name == target.Substring(dot + 1) && x.GetParameters().All(q => q.IsOptional));
+			.First(x => x.Name == name && (x.GetParameters().Length == (arg == null ? 0 : 1) || x.GetParameters().All(q => q.IsOptional)));
 		object[] args = m.GetParameters().Select(q => arg == null ? q.DefaultValue : Convert.ChangeType(arg, q.ParameterType, CultureInfo.InvariantCulture)).ToArray();
 		object r = m.Invoke(b, args);
 		if (r is IEnumerator e) b.StartCoroutine(e);

@@ -186,8 +186,6 @@ public static class SceneBuilder
 		lo.middleOverlap = Img("LoadOnline.middleOverlap", canvas);
 		lo.middleOverlap.rectTransform.sizeDelta = new Vector2(1080, 100);
 		lo.playerButtonEmoji = g[1].images[0].transform.GetChild(2).GetComponent<Image>();
-		lo.defaultCover = Blank();
-		lo.defaultPicture = Blank();
 
 		// Activity: the challenge list and its row prefab.
 		Activity ac = Get<Activity>();
@@ -249,11 +247,7 @@ public static class SceneBuilder
 		ResizeTutorial rt = Get<ResizeTutorial>();
 		rt.curvedBar = mm.curvedBar = Img("MainMenu.curvedBar", canvas, false);
 		rt.correctText = mm.correctText = Txt("MainMenu.correctText", canvas, false);
-		PauseMenu p = pm;
-		p.musicOnSprite = Blank();
-		p.effectsOnSprite = Blank();
-		p.soundOffSprite = Blank();
-		p.gameBackground = Obj("PauseMenu.gameBackground", canvas).AddComponent<SpriteRenderer>();
+		pm.gameBackground = Obj("PauseMenu.gameBackground", canvas).AddComponent<SpriteRenderer>();
 		AudioControler au = Get<AudioControler>();
 		au.musicAudio = Obj("AudioControler.musicAudio", canvas).AddComponent<AudioSource>();
 		au.fxAudio = Obj("AudioControler.fxAudio", canvas).AddComponent<AudioSource>();
