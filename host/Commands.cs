@@ -21,7 +21,7 @@ public static class Commands
 		{
 			case "quit": return false;
 			case "press": Press(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null); break;
-			case "tap": Score.ss.ButtonPressed(Score.ss.playerButtons[int.Parse(w[1]) - 1]); EngineHost.Step(); break;
+			case "tap": Score.ss.playerButtons[int.Parse(w[1]) - 1].onClick.Invoke(); EngineHost.Step(); break;
 			case "touch": Touch(w.Skip(1).Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray()); break;
 			case "key": EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); EngineHost.Step(); break;
 			case "wait": EngineHost.RunSeconds(float.Parse(w[1], CultureInfo.InvariantCulture)); break;

@@ -134,8 +134,6 @@ public static class SceneBuilder
 		mm.localScoreBars = Enumerable.Range(0, 8).Select(i => Img("MainMenu.localScoreBars" + i, canvas, false)).ToArray();
 		mm.localScoreTexts = Enumerable.Range(0, 8).Select(i => Txt("Player" + (i + 1) + " bar", canvas, false)).ToArray();
 		mm.localPlayerBarImage = Enumerable.Range(0, 8).Select(i => Img("MainMenu.localPlayerBarImage" + i, canvas, false)).ToArray();
-		mm.gameBoard = Obj("MainMenu.gameBoard", canvas).AddComponent<SpriteRenderer>();
-		mm.whiteBackground = Obj("MainMenu.whiteBackground", canvas).AddComponent<SpriteRenderer>();
 		mm.tapColor = Color.white;
 
 		// GroupController.allGroups (SCENE.md section 2).
@@ -198,8 +196,6 @@ public static class SceneBuilder
 		// SocialTab: the friend list and its row prefab.
 		SocialTab st = Get<SocialTab>();
 		st.emojiButtonImage = Btn("SocialTab.emojiButtonImage", canvas).GetComponent<Image>();
-		st.socialFolder = (RectTransform)Obj("SocialTab.socialFolder", canvas).transform;
-		st.profileName = "";
 		st.profileLevelText = Txt("SocialTab.profileLevelText", canvas, false);
 		st.profileTexts = new List<Text> { st.profileLevelText };
 		st.FriendContainerPrefab = FriendPrefab();
@@ -241,18 +237,10 @@ public static class SceneBuilder
 		InformationButtons ib = Get<InformationButtons>();
 		ib.allBlackBoxImages = new[] { Img("InformationButtons.allBlackBoxImages0", canvas, false) };
 		ib.allBlackBoxImages[0].color = new Color(0, 0, 0, 0);
-		LerpBar lb = Get<LerpBar>();
-		lb.leftBar = Obj("LerpBar.leftBar", canvas).AddComponent<SpriteRenderer>();
-		lb.rightBar = Obj("LerpBar.rightBar", canvas).AddComponent<SpriteRenderer>();
 		ResizeTutorial rt = Get<ResizeTutorial>();
 		rt.curvedBar = mm.curvedBar = Img("MainMenu.curvedBar", canvas, false);
 		rt.correctText = mm.correctText = Txt("MainMenu.correctText", canvas, false);
-		pm.gameBackground = Obj("PauseMenu.gameBackground", canvas).AddComponent<SpriteRenderer>();
-		AudioControler au = Get<AudioControler>();
-		au.musicAudio = Obj("AudioControler.musicAudio", canvas).AddComponent<AudioSource>();
-		au.fxAudio = Obj("AudioControler.fxAudio", canvas).AddComponent<AudioSource>();
 		InterfaceController ic = Get<InterfaceController>();
-		ic.currentInterface = InterfaceController.Interfaces.local;
 		ic.interfaceElements = Enumerable.Range(0, 13).Select(i => Img("InterfaceController.interfaceElements" + i, canvas)).ToList();
 		ic.interfaceElementsText = new List<Text> { Txt("Local tab", canvas, true, "Local"), Txt("Social tab", canvas, true, "Social"), Txt("Activity tab", canvas, true, "Activity") };
 		Currency cu = Get<Currency>();

@@ -10,8 +10,8 @@ static class Online
 {
 	public static string NewData(string json = "")
 	{
-		string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N") + ".json");
-		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		string path = Path.Combine(Game.Root, Guid.NewGuid().ToString("N") + ".json");
+		Directory.CreateDirectory(Game.Root);
 		File.WriteAllText(path, json);
 		return path;
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
@@ -25,15 +24,6 @@ public class StartUpTests
 		Assert.Equal(13, MainMenu.mms.pooledSelectedGames.Count);
 	}
 
-	static int FreePort()
-	{
-		var l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		return port;
-	}
-
 	static Process GameServer(int port)
 	{
 		string root = AppContext.BaseDirectory;
@@ -50,12 +40,11 @@ public class StartUpTests
 	[Fact]
 	public void DVHustleReadsTheGameServerAndHandsDvNumToTheAds()
 	{
-		int port = FreePort();
+		int port = Game.FreePort();
 		using Process server = GameServer(port);
 		try
 		{
-			Environment.SetEnvironmentVariable("WWW_HOSTS", "game-server.example=127.0.0.1:" + port);
-			Game.Start();
+			Game.Start(gameServer: port);
 			Game.Wait(0.5f);
 			Assert.Equal(3, Game.Get<int>("DVHustle.howManyGamesTillPopup"));
 			Assert.Equal(3, ChartboostAds.cas.dvNum);
@@ -69,27 +58,21 @@ public class StartUpTests
 		finally
 		{
 			server.Kill();
-			Environment.SetEnvironmentVariable("WWW_HOSTS", null);
 		}
 	}
 
 	[Fact]
 	public void WithTheServerDownDVHustleRetriesAndKeepsItsDefaults()
 	{
-		Environment.SetEnvironmentVariable("WWW_HOSTS", "game-server.example=127.0.0.1:" + FreePort());
-		try
-		{
-			Game.Start();
-			Game.Wait(4.5f);
-			Assert.Equal(2, Game.Get<int>("DVHustle.adTries"));
-			Game.Wait(40);
-			Assert.Equal(6, Game.Get<int>("DVHustle.adTries"));
-			Assert.Equal(5, Game.Get<int>("DVHustle.upgradeTries"));
-			Assert.Equal(0, DVHustle.dVHS.howManyGamesTillPopup);
-			Assert.Equal(3, ChartboostAds.cas.dvNum);
-			Assert.False(DVHustle.dVHS.serverConnectionSuccess);
-			Assert.False(DVHustle.dVHS.forceAnUpgrade);
-		}
-		finally { Environment.SetEnvironmentVariable("WWW_HOSTS", null); }
+		Game.Start();
+		Game.Wait(4.5f);
+		Assert.Equal(2, Game.Get<int>("DVHustle.adTries"));
+		Game.Wait(40);
+		Assert.Equal(6, Game.Get<int>("DVHustle.adTries"));
+		Assert.Equal(5, Game.Get<int>("DVHustle.upgradeTries"));
+		Assert.Equal(0, DVHustle.dVHS.howManyGamesTillPopup);
+		Assert.Equal(3, ChartboostAds.cas.dvNum);
+		Assert.False(DVHustle.dVHS.serverConnectionSuccess);
+		Assert.False(DVHustle.dVHS.forceAnUpgrade);
 	}
 }

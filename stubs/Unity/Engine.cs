@@ -107,7 +107,7 @@ namespace UnityEngine
 		{
 			behaviours.Clear(); objects.Clear(); cameras.Clear(); starts.Clear(); cos.Clear(); invokes.Clear();
 			frame = 0; Time.t = Time.rt = 0; Time.timeScale = 1;
-			Input.Clear(); Random.InitState(0); PlayerPrefs.Load(); Application.Load(); Social.Reset(); Loom.Clear();
+			Input.Clear(); PlayerPrefs.Load(); Application.Load(); Social.Reset(); Loom.Clear();
 		}
 
 		internal static MethodInfo Find(Type t, string name, int argc)

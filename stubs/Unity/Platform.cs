@@ -68,7 +68,7 @@ namespace UnityEngine
 	{
 		static uint x, y, z, w;
 		static int seedValue;
-		static Random() => InitState(0);
+		static Random() => InitState((int)DateTime.Now.Ticks);
 		public static int seed { get => seedValue; set => InitState(value); }
 		public static void InitState(int s)
 		{
