@@ -86,7 +86,14 @@ public class FirstPlayTutorial : MonoBehaviour
 		}
 		else if (step < 2)
 		{
-			SetStep (InterfaceController.ics.currentInterface == InterfaceController.Interfaces.localLockIn ? 2 : 1);
+			if (InterfaceController.ics.currentInterface == InterfaceController.Interfaces.localLockIn)
+			{
+				SetStep (2);
+			}
+			else
+			{
+				SetStep (1);
+			}
 		}
 	}
 

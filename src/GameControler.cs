@@ -47,7 +47,6 @@ public class GameControler : MonoBehaviour
 		mm.ShowIntro ();
 		mm.explanationTextTop.text = rules;
 		mm.ShowTutorial (rules);
-		mm.TutorialStarted ();
 		mm.tutorialText.transform.localPosition = new Vector2 (mm.tutorialText.transform.localPosition.x, mm.tutorialY);
 		mm.tapText.transform.localPosition = new Vector2 (mm.tapText.transform.localPosition.x, mm.tapY);
 		Score.ss.stopTutorialButton.enabled = true;

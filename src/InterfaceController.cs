@@ -58,26 +58,26 @@ public class InterfaceController : MonoBehaviour {
 			if(!DVHustle.dVHS.serverConnectionSuccess) {
 				DVHustle.dVHS.CheckServerForceUpgrade();
 			}
-				// Stored before any login so the login flow knows which tab to open once it
-				// finishes.
-				ParseCode.pcs.targetInterface = Interfaces.activity;
-				if(Facebook.Unity.FB.IsLoggedIn) {
-					// Both the Facebook session and a Parse user linked to it are needed; with
-					// only Facebook, the Parse step is run again instead of a full Facebook login.
-					if(Parse.ParseUser.CurrentUser != null && Parse.ParseFacebookUtils.IsLinked(Parse.ParseUser.CurrentUser)) {
-						SocialTab.sts.PopulatePersistant();
-						ChangeInterface(Interfaces.activity);
-						MainMenu.mms.whiteBackground.enabled = true;
-					}
-					else {
-						Notifications.ns.ShowNotification("Logging in.", true, false, false, 5);
-						ParseCode.pcs.OnLoggedIn();
-					}
+			// Stored before any login so the login flow knows which tab to open once it
+			// finishes.
+			ParseCode.pcs.targetInterface = Interfaces.activity;
+			if(Facebook.Unity.FB.IsLoggedIn) {
+				// Both the Facebook session and a Parse user linked to it are needed; with
+				// only Facebook, the Parse step is run again instead of a full Facebook login.
+				if(Parse.ParseUser.CurrentUser != null && Parse.ParseFacebookUtils.IsLinked(Parse.ParseUser.CurrentUser)) {
+					SocialTab.sts.PopulatePersistant();
+					ChangeInterface(Interfaces.activity);
+					MainMenu.mms.whiteBackground.enabled = true;
 				}
 				else {
 					Notifications.ns.ShowNotification("Logging in.", true, false, false, 5);
-					ParseCode.pcs.FBLogin();
+					ParseCode.pcs.OnLoggedIn();
 				}
+			}
+			else {
+				Notifications.ns.ShowNotification("Logging in.", true, false, false, 5);
+				ParseCode.pcs.FBLogin();
+			}
 			}
 			else {
 				Notifications.ns.ShowNotification("An update is required to play online.", false, true, false, 5);

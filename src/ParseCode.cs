@@ -45,7 +45,11 @@ public class ParseCode : MonoBehaviour {
 			if (FB.IsLoggedIn) {
 				OnLoggedIn ();
 			} else {
-				Notifications.ns.ShowNotification (result.Cancelled ? "Facebook login cancelled." : "Facebook login failed.", false, true, false, 5);
+				if (result.Cancelled) {
+					Notifications.ns.ShowNotification ("Facebook login cancelled.", false, true, false, 5);
+				} else {
+					Notifications.ns.ShowNotification ("Facebook login failed.", false, true, false, 5);
+				}
 			}
 		});
 	}
@@ -90,7 +94,11 @@ public class ParseCode : MonoBehaviour {
 			Dictionary<string, object> stats = result as Dictionary<string, object>;
 			if (stats != null) {
 				foreach (KeyValuePair<string, object> friend in stats) {
-					friendStats [friend.Key] = ((List<object>)friend.Value).ConvertAll (stat => stat.ToString ());
+					List<string> friendStat = new List<string> ();
+					foreach (object stat in (List<object>)friend.Value) {
+						friendStat.Add (stat.ToString ());
+					}
+					friendStats [friend.Key] = friendStat;
 				}
 			}
 		});
@@ -98,7 +106,11 @@ public class ParseCode : MonoBehaviour {
 
 	public List<string> GetFriendPersistent (string id) {
 		List<string> stats;
-		return friendStats.TryGetValue (id, out stats) ? stats : null;
+		if (friendStats.TryGetValue (id, out stats)) {
+			return stats;
+		} else {
+			return null;
+		}
 	}
 
 	public void CreateChallenge (string opponentId, int score, int seed, float accuracy, float reflex) {
@@ -147,8 +159,17 @@ public class ParseCode : MonoBehaviour {
 				activity.ShowRefresh ();
 			}
 			if (!activity.enabled) {
-				activity.activityNotifications = rows.FindAll (row => Convert.ToInt32 (((Dictionary<string, object>)row) ["Status"]) == 1).Count;
-				activity.activityNotificationsText.text = activity.activityNotifications > 0 ? activity.activityNotifications.ToString () : string.Empty;
+				activity.activityNotifications = 0;
+				foreach (Dictionary<string, object> row in rows) {
+					if (Convert.ToInt32 (row ["Status"]) == 1) {
+						activity.activityNotifications++;
+					}
+				}
+				if (activity.activityNotifications > 0) {
+					activity.activityNotificationsText.text = activity.activityNotifications.ToString ();
+				} else {
+					activity.activityNotificationsText.text = string.Empty;
+				}
 				activity.activityNotificationsBackground.enabled = activity.activityNotifications > 0 && activity.activityNotificationsText.enabled;
 			}
 		});
@@ -206,13 +227,16 @@ public class ParseCode : MonoBehaviour {
 					if (randomChallenge == null) {
 						randomChallenge = gameObject.AddComponent<ChallengeButton> ();
 					}
-					randomChallenge.opponentId = MainMenu.mms.opponentId = found ["Player1"].ToString ();
-					randomChallenge.opponentName = MainMenu.mms.opponentName = found ["Name"].ToString ();
-					randomChallenge.opponentLevel = MainMenu.mms.opponentLevel = stats [0].ToString ();
-					randomChallenge.opponentGamesWon = MainMenu.mms.opponentGamesWon = stats [1].ToString ();
-					randomChallenge.opponentEmoji = MainMenu.mms.opponentEmoji = stats [2].ToString ();
-					randomChallenge.challengeId = MainMenu.mms.challengeId = found ["Id"].ToString ();
-					randomChallenge.challengeSeed = MainMenu.mms.challengeSeed = found ["Seed"].ToString ();
+					MainMenu.mms.opponentId = found ["Player1"].ToString ();
+					MainMenu.mms.opponentName = found ["Name"].ToString ();
+					MainMenu.mms.opponentLevel = stats [0].ToString ();
+					MainMenu.mms.opponentGamesWon = stats [1].ToString ();
+					MainMenu.mms.opponentEmoji = stats [2].ToString ();
+					MainMenu.mms.challengeId = found ["Id"].ToString ();
+					MainMenu.mms.challengeSeed = found ["Seed"].ToString ();
+					randomChallenge.opponentId = MainMenu.mms.opponentId;
+					randomChallenge.opponentName = MainMenu.mms.opponentName;
+					randomChallenge.challengeId = MainMenu.mms.challengeId;
 					// Formatted as Activity formats a listed challenge's results.
 					randomChallenge.player1Score = results ["Player1Score"].ToString ();
 					randomChallenge.player1Accuracy = Format (results ["Player1Accuracy"], "0");
@@ -237,7 +261,11 @@ public class ParseCode : MonoBehaviour {
 
 	string Format (object value, string zero) {
 		float number = float.Parse (value.ToString ());
-		return number != 0 ? number.ToString ("#.##") : zero;
+		if (number != 0) {
+			return number.ToString ("#.##");
+		} else {
+			return zero;
+		}
 	}
 
 	/// <summary>
@@ -249,7 +277,11 @@ public class ParseCode : MonoBehaviour {
 			object success = null;
 			string problem = null;
 			if (t.IsFaulted || t.IsCanceled) {
-				problem = t.Exception != null ? t.Exception.GetBaseException ().Message : "cancelled";
+				if (t.Exception != null) {
+					problem = t.Exception.GetBaseException ().Message;
+				} else {
+					problem = "cancelled";
+				}
 			} else {
 				Dictionary<string, object> reply = Json.Deserialize (t.Result) as Dictionary<string, object>;
 				if (reply == null || !reply.TryGetValue ("Success", out success)) {

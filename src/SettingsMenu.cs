@@ -14,8 +14,6 @@ public class SettingsMenu : MonoBehaviour
 	public Sprite switchOnSprite;
 	public Sprite switchOffSprite;
 
-	bool escapeHandled;
-
 	void Awake ()
 	{
 		sms = this;
@@ -23,8 +21,6 @@ public class SettingsMenu : MonoBehaviour
 
 	void OnEnable ()
 	{
-		// Set when the Escape that closed the credits enabled this menu, so it does not close it too.
-		escapeHandled = Input.GetKeyDown (KeyCode.Escape);
 		Initialize ();
 	}
 
@@ -33,17 +29,30 @@ public class SettingsMenu : MonoBehaviour
 	/// </summary>
 	void Update ()
 	{
-		if (Input.GetKeyDown (KeyCode.Escape) && !escapeHandled)
+		if (Input.GetKeyDown (KeyCode.Escape))
 		{
 			CloseSettings ();
 		}
-		escapeHandled = false;
 	}
 
 	public void Initialize ()
 	{
-		musicSwitch.sprite = PlayerPrefs.GetInt ("MusicOn") == 1 ? switchOnSprite : switchOffSprite;
-		effectsSwitch.sprite = PlayerPrefs.GetInt ("SoundEffectsOn") == 1 ? switchOnSprite : switchOffSprite;
+		if (PlayerPrefs.GetInt ("MusicOn") == 1)
+		{
+			musicSwitch.sprite = switchOnSprite;
+		}
+		else
+		{
+			musicSwitch.sprite = switchOffSprite;
+		}
+		if (PlayerPrefs.GetInt ("SoundEffectsOn") == 1)
+		{
+			effectsSwitch.sprite = switchOnSprite;
+		}
+		else
+		{
+			effectsSwitch.sprite = switchOffSprite;
+		}
 	}
 
 	public void MusicButton ()

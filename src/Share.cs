@@ -152,10 +152,10 @@ public class Share : MonoBehaviour {
     {
         if (rewardShare)
         {
-        CustomPopUp.cpus.enabled = false;
-        ShopMenu.sms.RewardShareComplete();
-        rewardShare = false;
-        AnalyticsIntegration.uas.RewardedShareCompleted();
+            CustomPopUp.cpus.enabled = false;
+            ShopMenu.sms.RewardShareComplete();
+            rewardShare = false;
+            AnalyticsIntegration.uas.RewardedShareCompleted();
         }
     }
 

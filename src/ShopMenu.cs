@@ -56,7 +56,14 @@ public class ShopMenu : MonoBehaviour
 	{
 		for (int i = 0; i < gameIcons.Count; i++)
 		{
-			gameIcons [i].color = GameSelectionMenu.gsms.games [i] == -1 ? GameSelectionMenu.gsms.offColor : Color.white;
+			if (GameSelectionMenu.gsms.games [i] == -1)
+			{
+				gameIcons [i].color = GameSelectionMenu.gsms.offColor;
+			}
+			else
+			{
+				gameIcons [i].color = Color.white;
+			}
 		}
 	}
 
@@ -104,10 +111,7 @@ public class ShopMenu : MonoBehaviour
 		// The lock icon is child 0 of the button; removed so the game menu no longer shows it.
 		Button button = GameSelectionMenu.gsms.buttons [which];
 		button.GetComponent<Image> ().color = Color.white;
-		if (button.transform.childCount > 0)
-		{
-			Destroy (button.transform.GetChild (0).gameObject);
-		}
+		Destroy (button.transform.GetChild (0).gameObject);
 
 		CheckGames ();
 		GameCenter.gcs.GamesUnlocked ();
