@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace ChartboostSDK
 {
-	public enum CBImpressionError { Internal, NoAdFound, NetworkFailure }
+	public enum CBImpressionError { NoAdFound }
 
 	public class CBLocation
 	{

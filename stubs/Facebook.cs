@@ -11,12 +11,12 @@ namespace Facebook.Unity
 {
 	public delegate void FacebookDelegate<T> (T result) where T : IResult;
 
-	public enum HttpMethod { GET, POST }
+	public enum HttpMethod { GET }
 
 	public interface IResult { string Error { get; } string RawResult { get; } bool Cancelled { get; } }
 	public interface IGraphResult : IResult { }
 	public interface IAppRequestResult : IResult { }
-	public interface ILoginResult : IResult { AccessToken AccessToken { get; } }
+	public interface ILoginResult : IResult { }
 
 	class Result : IGraphResult, IAppRequestResult, ILoginResult
 	{
@@ -37,15 +37,12 @@ namespace Facebook.Unity
 
 	public static class FB
 	{
-		public static bool IsInitialized { get; private set; }
 		public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
 
 		// A fresh start: no sign-in is cached between runs.
 		public static void Init ()
 		{
-			IsInitialized = false;
 			AccessToken.CurrentAccessToken = null;
-			Loom.QueueOnMainThread (() => IsInitialized = true);
 		}
 
 		public static void LogInWithReadPermissions (IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)

@@ -8,9 +8,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 	public static class ObscuredPrefs
 	{
 		public static bool HasKey(string key) => PlayerPrefs.HasKey(key);
-		public static void DeleteKey(string key) => PlayerPrefs.DeleteKey(key);
-		public static void DeleteAll() => PlayerPrefs.DeleteAll();
-		public static void Save() => PlayerPrefs.Save();
 		public static void SetInt(string key, int value) => PlayerPrefs.SetInt(key, value);
 		public static int GetInt(string key, int defaultValue = 0) => PlayerPrefs.GetInt(key, defaultValue);
 		public static void SetFloat(string key, float value) => PlayerPrefs.SetFloat(key, value);
@@ -18,7 +15,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public static void SetString(string key, string value) => PlayerPrefs.SetString(key, value);
 		public static string GetString(string key, string defaultValue = "") => PlayerPrefs.GetString(key, defaultValue);
 		public static void SetBool(string key, bool value) => PlayerPrefs.SetInt(key, value ? 1 : 0);
-		public static bool GetBool(string key, bool defaultValue = false) => PlayerPrefs.HasKey(key) ? PlayerPrefs.GetInt(key) != 0 : defaultValue;
 		public static void SetLong(string key, long value) => PlayerPrefs.SetString(key, value.ToString(CultureInfo.InvariantCulture));
 		public static long GetLong(string key, long defaultValue = 0) =>
 			long.TryParse(PlayerPrefs.GetString(key, null), NumberStyles.Integer, CultureInfo.InvariantCulture, out var v) ? v : defaultValue;

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -20,7 +19,6 @@ namespace UnityEngine
 		public static IEnumerable<GameObject> AllObjects => Engine.objects.Where(g => !g.destroyed && !Engine.InPrefab(g)).ToArray();
 		public static void PressKey(KeyCode key) => Input.Queue(key);
 		public static void AddTouch(Vector2 pos, TouchPhase phase) => Input.Queue(pos, phase);
-		public static int FrameCount => Engine.frame;
 
 		// Work the stand-ins run on other threads (backend calls, downloads). Each frame waits for it to end and,
 		// where the game's continuations post back through Loom (posts), for that post, so a run is repeatable
@@ -60,32 +58,19 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1;
 		public static float deltaTime => (float)(Frame * timeScale);
 		public static float unscaledDeltaTime => (float)Frame;
-		public static float smoothDeltaTime => deltaTime;
-		public static float fixedDeltaTime => 0.02f;
-		public static float time => (float)t;
-		public static float unscaledTime => (float)rt;
 		public static float realtimeSinceStartup => (float)rt;
-		public static float timeSinceLevelLoad => (float)t;
-		public static int frameCount => Engine.frame;
 	}
 
 	public static class Debug
 	{
-		public static bool isDebugBuild => true;
 		public static void Log(object message) => Console.Out.WriteLine(message);
-		public static void Log(object message, Object context) => Log(message);
-		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-		public static void LogWarning(object message) => Log(message);
-		public static void LogWarning(object message, Object context) => Log(message);
 		public static void LogError(object message) => Log(message);
-		public static void LogError(object message, Object context) => Log(message);
 		public static void LogException(Exception e)
 		{
 			while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
 			string top = e.StackTrace?.Split('\n')[0].Trim();
 			Log(e.GetType().Name + ": " + e.Message + (top != null ? "  (" + top + ")" : ""));
 		}
-		public static void LogException(Exception e, Object context) => LogException(e);
 	}
 
 	internal sealed class Inv { internal MonoBehaviour owner; internal string name; internal double at; internal float rate; internal bool dead; }
@@ -223,7 +208,6 @@ namespace UnityEngine
 			StopCos(b, c => true);
 			CancelInvokes(b, null);
 			if (b.on) { b.on = false; Message(b, "OnDisable"); }
-			if (b.awoken) Message(b, "OnDestroy");
 			b.destroyed = true;
 			behaviours.Remove(b);
 		}
@@ -284,7 +268,6 @@ namespace UnityEngine
 			{
 				case null: return null;
 				case Object o: return map.TryGetValue(o, out var n) ? n : o;
-				case UnityEvent ev: return ev.Copy(map);
 				case Array a:
 					var na = (Array)a.Clone();
 					for (int i = 0; i < a.Length; i++) na.SetValue(Remap(a.GetValue(i), map), i);
@@ -413,7 +396,6 @@ namespace UnityEngine
 				else Call(i.owner, m);
 			}
 			foreach (var c in cos.ToArray()) if (Ready(c)) Advance(c);
-			Each("LateUpdate");
 			foreach (var c in cos.ToArray()) if (!c.done && !c.running && c.wait is WaitForEndOfFrame) Advance(c);
 			inStep = false;
 			frame++;

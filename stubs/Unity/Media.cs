@@ -4,10 +4,8 @@ using System;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+	public enum TextureFormat { RGB24 = 3 }
+	public enum FontStyle { Normal }
 
 	public class Texture : Object
 	{
@@ -33,29 +31,21 @@ namespace UnityEngine
 
 	public sealed class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
-		public float pixelsPerUnit { get; private set; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100) =>
-			new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
+			new Sprite { name = texture?.name ?? "" };
 	}
 
 	public sealed class Font : Object
 	{
 		public Font() { }
-		public Font(string name) { this.name = name; }
 		public void RequestCharactersInTexture(string characters, int size = 0, FontStyle style = FontStyle.Normal) { }
 	}
 
 	public sealed class AudioClip : Object
 	{
 		public float length { get; private set; }
-		public int samples { get; private set; }
-		public int channels { get; private set; }
-		public int frequency { get; private set; }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
-			new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = (float)lengthSamples / frequency };
+			new AudioClip { name = name, length = (float)lengthSamples / frequency };
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -63,9 +53,7 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1;
 		public float pitch { get; set; } = 1;
-		public bool mute { get; set; }
 		public bool loop { get; set; }
-		public bool playOnAwake { get; set; }
 		bool playing;
 		float offset, startedAt;
 		float Elapsed => offset + (Time.realtimeSinceStartup - startedAt) * Math.Abs(pitch);
@@ -77,7 +65,6 @@ namespace UnityEngine
 		}
 		public void Play() { if (!isActiveAndEnabled) return; playing = true; offset = 0; startedAt = Time.realtimeSinceStartup; }
 		public void Stop() { playing = false; offset = 0; }
-		public void Pause() { offset = time; playing = false; }
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
 	}
 
@@ -85,24 +72,14 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 	}
 
 	public sealed class SpriteRenderer : Renderer
 	{
-		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
 	}
 
-	public sealed class Canvas : Behaviour
-	{
-		public RenderMode renderMode { get; set; }
-		public int sortingOrder { get; set; }
-		public float scaleFactor { get; set; } = 1;
-		public Camera worldCamera { get; set; }
-	}
+	public sealed class Canvas : Behaviour { }
 
 	public static class RectTransformUtility
 	{

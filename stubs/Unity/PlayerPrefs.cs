@@ -41,8 +41,5 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0) => Get(x => x.floats, key, defaultValue);
 		public static string GetString(string key, string defaultValue = "") => Get(x => x.strings, key, defaultValue);
 		public static bool HasKey(string key) { lock (gate) return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
-		public static void DeleteKey(string key) { lock (gate) { S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key); Write(); } }
-		public static void DeleteAll() { lock (gate) { s = new Store(); Write(); } }
-		public static void Save() { lock (gate) { _ = S; Write(); } }
 	}
 }

@@ -1,5 +1,5 @@
 // Stands in for Unity's service APIs: Analytics (events printed), Social / Game Center (sign-in succeeds,
-// reports printed) and SceneManagement (scene loads printed).
+// reports printed) and SceneManagement (empty: the sources only name its namespace in a using).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +7,7 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.Analytics
 {
-	public enum AnalyticsResult { Ok, NotInitialized, AnalyticsDisabled, TooManyItems, SizeLimitReached, TooManyRequests, InvalidData, UnsupportedPlatform }
+	public enum AnalyticsResult { Ok }
 
 	public static class Analytics
 	{
@@ -24,8 +24,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		bool authenticated { get; }
-		string userName { get; }
-		string id { get; }
 		void Authenticate(Action<bool> callback);
 	}
 }
@@ -40,14 +38,7 @@ namespace UnityEngine.SocialPlatforms.GameCenter
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene { public string name { get; internal set; } public int buildIndex { get; internal set; } }
-
-	public static class SceneManager
-	{
-		public static Scene GetActiveScene() => new Scene { name = "Main", buildIndex = 0 };
-		public static void LoadScene(string sceneName) => Debug.Log("LoadScene: " + sceneName);
-		public static void LoadScene(int sceneBuildIndex) => Debug.Log("LoadScene: " + sceneBuildIndex);
-	}
+	public static class SceneManager { }
 }
 
 namespace UnityEngine
@@ -57,8 +48,6 @@ namespace UnityEngine
 		sealed class LocalUser : ILocalUser
 		{
 			public bool authenticated { get; set; }
-			public string userName => authenticated ? "Player" : "";
-			public string id => authenticated ? "local-player" : "0";
 			public void Authenticate(Action<bool> callback) { authenticated = true; Debug.Log("Social: signed in"); callback?.Invoke(true); }
 		}
 		static LocalUser user = new LocalUser();
@@ -67,6 +56,5 @@ namespace UnityEngine
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Debug.Log("Social: achievement " + achievementID + " " + progress + "%"); callback?.Invoke(true); }
 		public static void ReportScore(long score, string board, Action<bool> callback) { Debug.Log("Social: score " + score + " on " + board); callback?.Invoke(true); }
 		public static void ShowLeaderboardUI() => Debug.Log("Social: leaderboard shown");
-		public static void ShowAchievementsUI() => Debug.Log("Social: achievements shown");
 	}
 }

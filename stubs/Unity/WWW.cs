@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
 		volatile bool done;
@@ -53,11 +53,9 @@ namespace UnityEngine
 		}
 
 		public bool isDone => done;
-		public float progress => done ? 1 : 0;
 		public string error => done ? err : null;
 		public byte[] bytes => done ? data ?? new byte[0] : new byte[0];
 		public string text => Encoding.UTF8.GetString(bytes);
 		public Texture2D texture => tex ??= Texture2D.FromBytes(bytes);
-		public void Dispose() { }
 	}
 }
