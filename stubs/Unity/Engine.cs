@@ -57,7 +57,6 @@ namespace UnityEngine
 		internal static double t, rt;
 		public static float timeScale { get; set; } = 1;
 		public static float deltaTime => (float)(Frame * timeScale);
-		public static float unscaledDeltaTime => (float)Frame;
 		public static float realtimeSinceStartup => (float)rt;
 	}
 
@@ -119,7 +118,7 @@ namespace UnityEngine
 			var m = Find(b.GetType(), name, 0);
 			if (m == null) return;
 			var r = Call(b, m);
-			if (r is IEnumerator e && !b.destroyed) StartCo(b, e, null);
+			if (r is IEnumerator e && !b.destroyed) StartCo(b, e);
 		}
 
 		internal static bool Live(MonoBehaviour b) => !b.destroyed && b.go != null && b.go.activeInHierarchy;
@@ -281,11 +280,11 @@ namespace UnityEngine
 		}
 
 		// ---- Coroutines
-		internal static Coroutine StartCo(MonoBehaviour b, IEnumerator e, string name)
+		internal static Coroutine StartCo(MonoBehaviour b, IEnumerator e)
 		{
 			if (e == null) return null;
 			if (!Live(b)) { Debug.LogError("Coroutine couldn't be started because the the game object '" + b.name + "' is inactive!"); return null; }
-			var c = new Coroutine { owner = b, e = e, name = name };
+			var c = new Coroutine { owner = b, e = e };
 			cos.Add(c);
 			Advance(c);
 			return c;

@@ -53,7 +53,6 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public Vector2 size => new Vector2(width, height);
 	}
 
 	public static class Mathf

@@ -30,7 +30,6 @@ namespace UnityEngine
 		internal List<Component> comps = new List<Component>();
 		internal RectTransform tr;
 		internal bool selfActive = true, isPrefab;
-		public string tag = "Untagged";
 		public GameObject(string name) { this.name = name; tr = new RectTransform(); Engine.Attach(this, tr); Engine.objects.Add(this); }
 		public Transform transform => tr;
 		public bool activeInHierarchy => !destroyed && selfActive && !isPrefab && (tr.parentT == null || tr.parentT.go.activeInHierarchy);
@@ -93,12 +92,12 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, on, started, startQueued;
-		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine, null);
+		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine);
 		public Coroutine StartCoroutine(string methodName)
 		{
 			var m = Engine.Find(GetType(), methodName, 0);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Engine.StartCo(this, Engine.Call(this, m) as IEnumerator, methodName);
+			return Engine.StartCo(this, Engine.Call(this, m) as IEnumerator);
 		}
 		public void StopCoroutine(IEnumerator routine) => Engine.StopCos(this, c => c.e == routine);
 		public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
@@ -157,7 +156,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator e;
-		internal string name;
 		internal bool done, running;
 		internal object wait;
 		internal int waitFrame;

@@ -79,10 +79,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				Camera first = null;
 				foreach (var c in Engine.cameras)
-					if (!c.destroyed && c.en && c.go.activeInHierarchy) { if (c.go.tag == "MainCamera") return c; first ??= c; }
-				return first;
+					if (!c.destroyed && c.en && c.go.activeInHierarchy) return c;
+				return null;
 			}
 		}
 		public Vector3 WorldToScreenPoint(Vector3 p) => p;
