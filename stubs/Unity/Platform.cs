@@ -43,12 +43,10 @@ namespace UnityEngine
 	public static class Random
 	{
 		static uint x, y, z, w;
-		static int seedValue;
 		static Random() => InitState((int)DateTime.Now.Ticks);
-		public static int seed { get => seedValue; set => InitState(value); }
+		public static int seed { set => InitState(value); }
 		public static void InitState(int s)
 		{
-			seedValue = s;
 			x = (uint)s; y = x * 1812433253u + 1; z = y * 1812433253u + 1; w = z * 1812433253u + 1;
 		}
 		static uint Next() { uint t = x ^ (x << 11); x = y; y = z; z = w; return w = w ^ (w >> 19) ^ t ^ (t >> 8); }
