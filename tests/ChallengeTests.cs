@@ -75,7 +75,7 @@ static class Online
 public class ChallengeTests
 {
 	[Fact]
-	public void ChallengingAFriendIntroducesBothPlaysThreeGamesAndStoresIt()
+	public void AChallengeIsIntroducedPlayedStoredThenAcceptedWithTheChallengersGamesAndFinished()
 	{
 		string data = Online.NewData();
 		Game.Start(fbUser: "1:Ann", friends: "2:Bob", parseData: data);
@@ -83,7 +83,8 @@ public class ChallengeTests
 		Game.Press("FriendButton.PlayFriend");
 		Game.Wait(5);
 		Assert.True(Game.Shows("LoadOnline.topNameText: Ann") && Game.Shows("LoadOnline.botNameText: Bob"));
-		Assert.Equal(3, Online.Play(5).Distinct().Count());
+		List<string> annGames = Online.Play(5);
+		Assert.Equal(3, annGames.Distinct().Count());
 		Game.Wait(3);
 		Assert.True(Game.Shows("Sending Challenge!"));
 		Online.Continue();
@@ -91,17 +92,6 @@ public class ChallengeTests
 		JsonNode c = Online.Stored(data)["Challenges"].AsObject().Single().Value;
 		Assert.Equal("2", (string)c["Player2"]);
 		Assert.True((int)c["Player1Score"] > 0);
-	}
-
-	[Fact]
-	public void AcceptingAChallengePlaysTheChallengersGamesAndFinishesIt()
-	{
-		string data = Online.NewData();
-		Game.Start(fbUser: "1:Ann", friends: "2:Bob", parseData: data);
-		Online.SignIn();
-		Game.Press("FriendButton.PlayFriend");
-		List<string> annGames = Online.Play(5);
-		Online.Continue();
 		Game.Start(fbUser: "2:Bob", friends: "1:Ann", parseData: data);
 		Online.SignIn();
 		Assert.True(Game.Shows("Activity.activityNotificationsText: 1"));
@@ -111,7 +101,8 @@ public class ChallengeTests
 		Game.Press("ChallengeButton.PlayChallenge");
 		Assert.Equal(annGames, Online.Play(0));
 		Game.Wait(3);
-		Assert.True(Game.Shows("ShowWinner.localPlayerStatusText: Defeat") && Game.Shows("ShowWinner.levelXPText: "));
+		Assert.True(Game.Shows("ShowWinner.localPlayerStatusText: Defeat") && Game.Shows("ShowWinner.coinsCountText: + 50"));
+		Assert.True(Game.Shows("ShowWinner.levelXPText: "));
 		Assert.NotNull(Online.Stored(data)["Challenges"].AsObject().Single().Value["Player2Score"]);
 	}
 
@@ -171,7 +162,6 @@ public class ChallengeTests
 	[Theory]
 	[InlineData(-10, "Victory", "+ 100")]
 	[InlineData(0, "Tie", "+ 75")]
-	[InlineData(10, "Defeat", "+ 50")]
 	public void AnAnsweredChallengeIsWonTiedOrLostAgainstTheStoredScore(int challengerScore, string result, string coins)
 	{
 		string data = Online.Data(Online.Challenge("c1", "2", "1", challengerScore));

@@ -55,11 +55,15 @@ public class LocalMenuTests
 		Assert.Equal(13, MainMenu.mms.pooledSelectedGames.Count);
 		Assert.Equal(-1, GameSelectionMenu.gsms.games[1]);
 		Game.Press("GameSelectionMenu.AstroidsButton");
-		Assert.True(Game.Shows("Do you want to go to the shop?"));
+		Assert.True(Game.Shows("Yes: Yes") && Game.Shows("No: No") && Game.Shows("Do you want to go to the shop?"));
+		Assert.Equal(80f, Game.Get<Vector3>("Notifications.notificationText.rectTransform.anchoredPosition3D").y);
 		Assert.Equal(-1, PlayerPrefs.GetInt("Astroids"));
+		Game.Wait(6);
+		Assert.True(Game.Shows("Do you want to go to the shop?"));
 		Game.Press("GameSelectionMenu.StayOnGameSelection");
 		Game.Wait(1);
-		Assert.False(Game.Shows("Do you want to go to the shop?"));
+		Assert.False(Game.Shows("Yes: Yes") || Game.Shows("Do you want to go to the shop?"));
+		Assert.Equal(0f, Game.Get<Vector3>("Notifications.notificationText.rectTransform.anchoredPosition3D").y);
 		Game.Run("touch 540 500 540 1500");
 		Assert.True(GameSelectionMenu.gsms.GetComponent<RectTransform>().anchoredPosition.y > 500);
 		Game.Wait(5);

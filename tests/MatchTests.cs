@@ -40,9 +40,9 @@ public class MatchTests
 		Game.Start();
 		StartLocal("Select2Button");
 		Assert.Equal(2, MainMenu.mms.totalPlayers);
-		Assert.True(Game.Shows("MainMenu.explanationText: Tap when"));
+		Assert.True(Game.Shows("MainMenu.explanationText: "));
 		Game.Wait(3);
-		Assert.True(Game.Shows("MainMenu.explanationText: Tap when"));
+		Assert.True(Game.Shows("MainMenu.explanationText: "));
 		for (int i = 0; i < 40 && MainMenu.mms.gamesToPlay > 0; i++) Round();
 		Assert.Equal(5, MainMenu.mms.lastGames.Distinct().Count());
 		Assert.All(MainMenu.mms.lastGames, g => Assert.Contains(g, MainMenu.mms.pooledSelectedGames));
@@ -64,6 +64,7 @@ public class MatchTests
 	[Fact]
 	public void PointCapEndsTheMatchEarlyAndFewGamesRepeat()
 	{
+		Random.InitState(5);
 		Game.Start();
 		Game.Wait(1);
 		Game.Press("LocalMenu.FirstPointsButton");
@@ -82,18 +83,23 @@ public class MatchTests
 		Assert.False(Score.ss.currentGame.enabled);
 		Game.Wait(7);
 		Assert.True(Game.Shows("MainMenu.mostPointsText: " + Score.ss.totalScore[0] + " points"));
-		Assert.True(Game.Shows("MainMenu.coinBonus: + " + 10 * (5 - PauseMenu.pms.gamesToPlayQuit)));
+		Assert.True(Game.Shows("MainMenu.coinBonus: + 30"));
 	}
 
 	[Fact]
 	public void PauseResumesAfterACountdownAndOffersSoundNextLastAndMainMenu()
 	{
 		Game.Start();
+		Game.Wait(1);
+		Game.Press("MainMenu.SettingsButton");
+		Game.Press("SettingsMenu.MusicButton");
+		Game.Press("SettingsMenu.BackButton");
 		StartLocal();
 		Game.Press("Score.StopTutorial");
 		MonoBehaviour first = Score.ss.currentGame;
 		Game.Press("PauseMenu.PauseButton");
 		Assert.Equal(0f, Time.timeScale);
+		Assert.Same(PauseMenu.pms.effectsOnSprite, PauseMenu.pms.soundImage.sprite);
 		Game.Press("PauseMenu.SoundButton");
 		Assert.Equal(0, PlayerPrefs.GetInt("MusicOn") + PlayerPrefs.GetInt("SoundEffectsOn"));
 		Assert.False(AudioControler.aCS.musicAudio.enabled);

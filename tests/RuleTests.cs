@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.UI;
@@ -34,36 +36,53 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void AHitGivesFivePointsToTheLowestOtherPlayer()
+	public void AHitGivesFivePointsToTheLowestOtherPlayerAndNoneWhenTheHitterIsLowest()
 	{
 		Game.Start();
-		MatchTests.StartLocal("Select2Button", "Select3Button");
+		MatchTests.StartLocal("Select2Button", "Select3Button", "Select5Button", "Select6Button", "Select7Button");
 		Game.Press("Score.StopTutorial");
-		Score.ss.totalScore[1] = 30;
-		Score.ss.totalScore[2] = 10;
+		List<int> score = Score.ss.totalScore;
+		score[1] = score[2] = score[3] = score[4] = 30;
+		score[5] = 10;
 		Game.Wait(3.1f);
 		Game.Run("tap 1");
-		Assert.InRange(Score.ss.totalScore[0], 1, 20);
-		Assert.Equal(new[] { 30, 15 }, new[] { Score.ss.totalScore[1], Score.ss.totalScore[2] });
+		Assert.InRange(score[0], 10, 20);
+		Assert.Equal(new[] { 30, 30, 30, 30, 15 }, score.Skip(1));
+		Assert.True(Game.Shows("+5 Points!"));
+		score[1] = score[2] = score[3] = score[4] = score[5] = 100;
+		MatchTests.Round();
+		Assert.Equal(new[] { 100, 100, 100, 100, 100 }, score.Skip(1));
+		Assert.False(Game.Shows("+5 Points!"));
+		Game.Press("PauseMenu.PauseButton");
+		Game.Press("PauseMenu.MainMenuButton");
+		Game.Wait(7);
+		Game.Press("MainMenu.BackToMainMenu");
+		MatchTests.StartLocal("Select2Button");   // a smaller match after a bigger one: a wrong tap resets the buttons
+		Game.Press("Score.StopTutorial");
+		Game.Wait(0.5f);
+		Game.Run("tap 1");
+		Game.Wait(1);
+		Assert.DoesNotContain("Exception", Game.Log);
 	}
 
 	[Fact]
 	public void StatsAverageTheReflexesAndCountAccuracyOverTheTrueRounds()
 	{
+		UnityEngine.Random.InitState(1);
 		Game.Start();
 		MatchTests.StartLocal("Select2Button");
+		MatchTests.Round();
+		MatchTests.Round();
+		Game.Wait(1.5f);
+		Game.Run("tap 2");   // player 2 taps while false, then nobody taps the third true round
+		Game.Wait(3);
+		Game.Press("PauseMenu.PauseButton");
+		Game.Press("PauseMenu.MainMenuButton");
 		Score s = Score.ss;
-		s.UpdateScore(0.5f, 5f, 1f);
-		s.UpdateScore(1.5f, 5f, 1f);
-		s.whichPlayer = 1;
-		s.NotTrue("");
-		s.accuracyCounter += 3;
-		s.GetStats();
-		Assert.Equal(1f, s.theReflex);
+		Assert.Equal(1.65f, s.theReflex, 3);
 		Assert.Equal(50f, s.theAccuracy);
-		s.GetLocalStats();
-		Assert.Equal(new[] { 1f, 500f }, s.reflexes);
-		Assert.Equal((1f, 0), (s.lowestReflex, s.lowestReflexPlayer));
+		Assert.Equal(new[] { s.theReflex, 500f }, s.reflexes);
+		Assert.Equal((s.theReflex, 0), (s.lowestReflex, s.lowestReflexPlayer));
 		Assert.Equal(1f, s.truesMissed);
 		Assert.Equal(200f / 3, s.precentTruesLocal[0], 3);
 		Assert.Equal(0f, s.precentTruesLocal[1]);

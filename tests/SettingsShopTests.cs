@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -37,10 +36,8 @@ public class SettingsShopTests
 		Assert.True(Game.Shows("Coins: 0"));
 	}
 
-	static int Locked() => GameSelectionMenu.gsms.games.Count(g => g == -1);
-
 	[Fact]
-	public void ShopOpensFromALockedGameShowsTheLocksAndARewardShareUnlocksOne()
+	public void ShopOpensFromALockedGameAndShowsTheLocks()
 	{
 		Game.Start();
 		Game.Wait(1);
@@ -51,13 +48,6 @@ public class SettingsShopTests
 		Assert.Equal(0.5f, ShopMenu.sms.gameIcons[1].color.r);
 		Assert.Equal(1f, ShopMenu.sms.gameIcons[0].color.r);
 		Assert.False(ShopMenu.sms.saleImage.enabled);
-		int locked = Locked();
-		Game.Press("LevelUp.RewardShareAsk");
-		Game.Press("Share.FacebookButton");
-		Game.Wait(3.5f);
-		Assert.Equal(locked - 1, Locked());
-		Assert.True(Game.Shows("You unlocked"));
-		Assert.Equal(30 - locked + 1, ShopMenu.sms.gameIcons.Count(i => i.color.r == 1f));
 		Game.Press("ShopMenu.BackButton");
 		Assert.False(ShopMenu.sms.enabled);
 		Assert.True(GameSelectionMenu.gsms.enabled);
@@ -74,7 +64,7 @@ public class SettingsShopTests
 		Game.Press("LevelUp.ShopButtonHit");
 		Assert.True(ShopMenu.sms.enabled && ShopMenu.sms.saleImage.enabled);
 		Game.Wait(1);
-		Assert.False(LevelUp.lus.enabled);
+		Assert.False(LevelUp.lus.enabled || Game.Shows("5 games for only 1 dollar!"));
 		Game.Press("ShopMenu.BackButton");
 		Assert.True(Game.Shows("Coins: 550"));
 	}

@@ -6,42 +6,40 @@ using Xunit;
 
 public class ShareAdsTests
 {
+	static int Locked() => Game.Get<List<int>>("GameSelectionMenu.games").Count(g => g == -1);
+
 	[Theory]
-	[InlineData("IPhonePlayer", "[iOS] share sheet shown: \"Get ")]
-	[InlineData("Android", "[Android] share chooser shown: \"Share Brain Jolt\" \"Get ")]
-	public void TheShareButtonOpensTheNativeShare(string platform, string shown)
+	[InlineData("IPhonePlayer", 2, "[iOS] share sheet shown: \"Get ", "[iOS] Facebook post sent: \"Get ", "[iOS] Twitter post sent: \"Get ")]
+	[InlineData("Android", 0, "[Android] share chooser shown: \"Share Brain Jolt\" \"Get ", "[Android] share chooser shown for facebook.katana: \"Get ", "[Android] share chooser shown: \"\" \"Get ")]
+	public void TheShareButtonAndTheFacebookAndTwitterPostsSendTheTextAndAPlainShareUnlocksNothing(string platform, int confirmed, params string[] sent)
 	{
 		Game.Start(platform: platform);
+		Game.Wait(1);
+		int locked = Locked();
 		Game.Press("Share.ShareButtonHit");
-		Assert.Contains(shown, Game.Log);
-	}
-
-	[Fact]
-	public void OnIosTheFacebookAndTwitterPostsAreSentAndConfirmed()
-	{
-		Game.Start(platform: "IPhonePlayer");
 		Game.Press("Share.FacebookButton");
 		Game.Press("Share.TwitterButton");
-		Game.Wait(0.1f);
-		Assert.Contains("[iOS] Facebook post sent", Game.Log);
-		Assert.Contains("[iOS] Twitter post sent", Game.Log);
-		Assert.Equal(2, Regex.Matches(Game.Log, "Post Success!").Count);
+		Game.Wait(3.5f);
+		Assert.All(sent, line => Assert.Contains(line, Game.Log));
+		Assert.Equal(confirmed, Regex.Matches(Game.Log, "Post Success!").Count);
+		Assert.Equal(locked, Locked());
 	}
 
 	[Theory]
 	[InlineData("IPhonePlayer", "[iOS] Facebook post sent")]
 	[InlineData("Android", "[Android] share chooser shown for facebook.katana")]
-	public void ACompletedRewardShareUnlocksAGame(string platform, string posted)
+	public void AtLevelThreeTheShareOfferUnlocksALockedGame(string platform, string posted)
 	{
-		Game.Start(platform: platform);
-		Game.Wait(1);
-		int locked = Game.Get<List<int>>("GameSelectionMenu.games").Count(g => g == -1);
-		Game.Press("LevelUp.RewardShareAsk");
+		LevelUpTests.StartAt(2, 190, platform);
+		MatchTests.QuitAfterOneGame();
+		Assert.True(Game.Shows("LevelUp.currentLevelText: 3"));
+		int locked = Locked();
+		Game.Press("LevelUp.ContinueButtonHit");
 		Assert.True(Game.Shows("Share and unlock 1 game"));
 		Game.Press("Share.FacebookButton");
 		Game.Wait(3.5f);
 		Assert.Contains(posted, Game.Log);
-		Assert.Equal(locked - 1, Game.Get<List<int>>("GameSelectionMenu.games").Count(g => g == -1));
+		Assert.Equal(locked - 1, Locked());
 		Assert.False(Game.Shows("Share and unlock 1 game"));
 	}
 
@@ -60,7 +58,12 @@ public class ShareAdsTests
 			Game.Press("LocalMenu.PlayButton");
 			Game.Press("MainMenu.StartButton");
 			Game.Wait(2);
-			for (int g = 0; g < 5; g++) { Game.Press("PauseMenu.NextGameButton"); Game.Wait(1); }
+			for (int g = 0; g < 5; g++)
+			{
+				Game.Press("PauseMenu.PauseButton");
+				Game.Press("PauseMenu.NextGameButton");
+				Game.Wait(1);
+			}
 			Game.Wait(15);
 			Game.Press("MainMenu.BackToMainMenu");
 		}

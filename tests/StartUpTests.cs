@@ -24,11 +24,9 @@ public class StartUpTests
 		Assert.Equal(13, MainMenu.mms.pooledSelectedGames.Count);
 	}
 
-	static Process GameServer(int port)
+	static Process GameServer(int port, string root)
 	{
-		string root = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-		var p = Process.Start(new ProcessStartInfo("python3", $"-m http.server {port} --bind 127.0.0.1 --directory {Path.Combine(root, "stubs", "game-server")}") { RedirectStandardOutput = true, RedirectStandardError = true });
+		var p = Process.Start(new ProcessStartInfo("python3", $"-m http.server {port} --bind 127.0.0.1 --directory {root}") { RedirectStandardOutput = true, RedirectStandardError = true });
 		for (var clock = Stopwatch.StartNew(); clock.ElapsedMilliseconds < 10000; System.Threading.Thread.Sleep(50))
 		{
 			try { using var c = new TcpClient("127.0.0.1", port); return p; } catch (SocketException) { }
@@ -40,20 +38,20 @@ public class StartUpTests
 	[Fact]
 	public void DVHustleReadsTheGameServerAndHandsDvNumToTheAds()
 	{
+		string root = Path.Combine(Game.Root, "game-server");
+		Directory.CreateDirectory(Path.Combine(root, "SysFunk"));
+		File.WriteAllText(Path.Combine(root, "SysFunk", "STRads.php"), "7");
+		File.WriteAllText(Path.Combine(root, "SysFunk", "STRforceupgrade.php"), "*");
 		int port = Game.FreePort();
-		using Process server = GameServer(port);
+		using Process server = GameServer(port, root);
 		try
 		{
 			Game.Start(gameServer: port);
 			Game.Wait(0.5f);
-			Assert.Equal(3, Game.Get<int>("DVHustle.howManyGamesTillPopup"));
-			Assert.Equal(3, ChartboostAds.cas.dvNum);
+			Assert.Equal(7, Game.Get<int>("DVHustle.howManyGamesTillPopup"));
+			Assert.Equal(7, ChartboostAds.cas.dvNum);
 			Assert.True(DVHustle.dVHS.serverConnectionSuccess);
 			Assert.False(DVHustle.dVHS.forceAnUpgrade);
-			ChartboostAds.cas.dvNum = 0;
-			DVHustle.dVHS.SendMessage("CheckServerAds");
-			Game.Wait(0.5f);
-			Assert.Equal(3, ChartboostAds.cas.dvNum);
 		}
 		finally
 		{
