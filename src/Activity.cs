@@ -163,7 +163,7 @@ public class Activity : MonoBehaviour
             {
 				velocitySwipe = true;
                 // A release while stretched keeps less momentum, down to half at full stretch.
-                releaseVelocity *= Mathf.Lerp(1f,0.5f,normalizedBounds);
+                releaseVelocity *= Mathf.Lerp(1f,0.5f,normalizedBounds/(canvasSizeY/2f));
                 velocityTimer = 0;
             }
         }
@@ -601,6 +601,13 @@ public class Activity : MonoBehaviour
                 activeChallenges.Add(challengeComplete[i]);
             }
 
+        }
+        else
+        {
+            for (int i = 0; i < challengeButtons.Count; i++)
+            {
+                ChallengeButtonOff(i);
+            }
         }
 
         // Must run before botBoundary is set, because the boundary reads the positions placed

@@ -103,9 +103,13 @@ public class ChallengeButton : MonoBehaviour, IComparable<ChallengeButton> {
 	IEnumerator QueryPicture(string url){
 		WWW www = new WWW (url);
 		yield return www;
+		if (www.error != null) {
+			yield break;
+		}
 		// The sprite covers the whole downloaded texture with a centred pivot, so a 256 by 256
 		// image gives a 256 by 256 sprite.
-		Sprite returnedSprite = Sprite.Create (www.texture, new Rect (0, 0, www.texture.width, www.texture.height), new Vector2 (0.5f, 0.5f));
+		Texture2D texture = www.texture;
+		Sprite returnedSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 		profilePictureDict [opponentId] = returnedSprite;
 
 		// Every button that queued on this id gets the sprite, including ones whose image is null,
@@ -131,6 +135,9 @@ public class ChallengeButton : MonoBehaviour, IComparable<ChallengeButton> {
 			// queued through Loom rather than made here.
 			ParseCloud.CallFunctionAsync<string> ("DeleteChallenge", parameters).ContinueWith ((Task<string> t) => {
 				if (t.IsFaulted || t.IsCanceled) {
+					Loom.QueueOnMainThread (delegate() {
+						Notifications.ns.ShowNotification ("Could not connect to the server.", false, true, false, 5);
+					});
 				} else if (t.IsCompleted) {
 					Dictionary<string, object> deserializedObject = new Dictionary<string, object>();
 					deserializedObject = Json.Deserialize(t.Result) as Dictionary<string,object>;
@@ -150,6 +157,9 @@ public class ChallengeButton : MonoBehaviour, IComparable<ChallengeButton> {
 									errorCode = int.Parse(nextNode.ToString());
 								}
 							}
+							Loom.QueueOnMainThread (delegate() {
+								Notifications.ns.ShowNotification (errorMessage, false, true, false, 5);
+							});
 						} else if (deserializedObject.TryGetValue("Success", out nextNode)) {
 							// The list removal, the hide and the relayout run together on the main
 							// thread, in the same order as in PlayChallenge and ViewReplay.

@@ -71,7 +71,11 @@ public class FriendButton : MonoBehaviour, IComparable<FriendButton> {
 	IEnumerator QueryPicture(string url){
 		WWW www = new WWW (url);
 		yield return www;
-		Sprite returnedSprite = Sprite.Create (www.texture, new Rect (0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f));
+		if (www.error != null) {
+			yield break;
+		}
+		Texture2D texture = www.texture;
+		Sprite returnedSprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 		// Fills the shared cache so later challenge and friend buttons for this id skip the
 		// download.
 		ChallengeButton.profilePictureDict [friendId] = returnedSprite;

@@ -232,9 +232,18 @@ public class LoadOnline:MonoBehaviour {
 
 		yield return www;
 
-		Sprite returnedSprite = Sprite.Create(www.texture, new Rect(0,0,www.texture.width, www.texture.height), new Vector2(0.5f,0.5f));
+		if (www.error != null) {
 
-		float ratio = (float)www.texture.width / (float)www.texture.height;
+			targetImage.sprite = defaultCover;
+			targetImage.GetComponent<RectTransform>().sizeDelta = targetSize;
+			yield break;
+		}
+
+		Texture2D texture = www.texture;
+
+		Sprite returnedSprite = Sprite.Create(texture, new Rect(0,0,texture.width, texture.height), new Vector2(0.5f,0.5f));
+
+		float ratio = (float)texture.width / (float)texture.height;
 
 		targetImage.GetComponent<Image>().sprite = returnedSprite;
 
@@ -300,7 +309,16 @@ public class LoadOnline:MonoBehaviour {
 
 		yield return www;
 
-		Sprite returnedSprite = Sprite.Create(www.texture, new Rect(0,0,www.texture.width, www.texture.height), new Vector2(0.5f,0.5f));
+		if (www.error != null) {
+
+			targetImage.sprite = defaultPicture;
+			targetImage.GetComponent<RectTransform>().sizeDelta = targetSize;
+			yield break;
+		}
+
+		Texture2D texture = www.texture;
+
+		Sprite returnedSprite = Sprite.Create(texture, new Rect(0,0,texture.width, texture.height), new Vector2(0.5f,0.5f));
 
 		targetImage.sprite = returnedSprite;
 	}
@@ -352,9 +370,9 @@ public class LoadOnline:MonoBehaviour {
 
 		float lerpTimer = 0;
 
-		// Waits at most 4 more seconds after the first 2. The wait ends early once either cover
-		// arrives or either profile picture is missing.
-		while (lerpTimer < 4 && botCoverImage.sprite == null && topCoverImage.sprite == null && profilePictureTop.sprite != null && profilePictureBot.sprite != null) {
+		// Waits at most 4 more seconds after the first 2. The wait ends early once both covers
+		// and both profile pictures have arrived.
+		while (lerpTimer < 4 && (botCoverImage.sprite == null || topCoverImage.sprite == null || profilePictureTop.sprite == null || profilePictureBot.sprite == null)) {
 
 			yield return null;
 			lerpTimer += Time.deltaTime;

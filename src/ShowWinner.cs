@@ -317,9 +317,9 @@ public class ShowWinner : MonoBehaviour {
 		if (!int.TryParse (currentChallenge.player2Score, out localGameScore))
 			localGameScore = 0;
 
-		// The player1 score is copied over player2Score before the outcome is compared. The
+		// The player1 score is written back onto player1Score before the outcome is compared. The
 		// comparison uses the values that were already parsed.
-		currentChallenge.player2Score = opponentSetScore.ToString ();
+		currentChallenge.player1Score = opponentSetScore.ToString ();
 		Activity.activityScript.finishedMatches.Add(currentChallenge.challengeId);
 
 		bool activeEventWon = false;
@@ -516,6 +516,8 @@ public class ShowWinner : MonoBehaviour {
 
 		opponentPlayerNameText.enabled = false;
 		localPlayerNameText.enabled = false;
+		localPlayerPicture.enabled = false;
+		opponentPlayerPicture.enabled = false;
 		localPlayerStatusText.enabled = false;
 		opponentPlayerStatusText.enabled = false;
 

@@ -243,7 +243,7 @@ public class SocialTab : MonoBehaviour
 			{
 				// The more stretched the list is on release, the weaker the fling, down to half at
 				// full stretch.
-				releaseVelocity *= Mathf.Lerp(1, 0.5f, normalizedBounds);
+				releaseVelocity *= Mathf.Lerp(1, 0.5f, normalizedBounds / (canvasSizeY / 2));
 				velocitySwipe = true;
 				velocityTimer = 0;
 			}
@@ -322,8 +322,8 @@ public class SocialTab : MonoBehaviour
 
 	/// <summary>
 	/// Hides rows that are fully above the top edge or below the canvas bottom, using each row's
-	/// 128 offset. Visible rows are shown again. The play button's enabled state marks whether a
-	/// row is currently shown, so each row is toggled only when that state changes.
+	/// 128 offset. Visible friend rows are shown again. The play button's enabled state marks
+	/// whether a row is currently shown, so each row is toggled only when that state changes.
 	/// </summary>
 	void CheckVisible()
 	{
@@ -345,7 +345,7 @@ public class SocialTab : MonoBehaviour
 			}
 			else
 			{
-				if (!friendButtons[i].playButton.enabled)
+				if (!friendButtons[i].playButton.enabled && friendButtons[i].friendName != null)
 				{
 					FriendButtonOn(i);
 				}
@@ -361,7 +361,7 @@ public class SocialTab : MonoBehaviour
 			{
 				Dictionary<string, object> dict = Json.Deserialize(profileResult.RawResult) as Dictionary<string, object>;
 				object gotValue;
-				if (dict.TryGetValue("name", out gotValue))
+				if (dict != null && dict.TryGetValue("name", out gotValue))
 				{
 					profileName = gotValue.ToString();
 					profileNameText.text = profileName;
@@ -481,9 +481,9 @@ public class SocialTab : MonoBehaviour
 			}
 
 			screenBoundary = -Screen.height * canvasModifier + 256;
-			// The scroll limit is one row below the last button. The screen bound is used if that
-			// is lower, so short lists don't scroll.
-			botBoundary = friendButtons[friendButtons.Count - 1].rectTransform.anchoredPosition.y - 256;
+			// The scroll limit is one row below the last friend's row. The screen bound is used if
+			// that is lower, so short lists don't scroll.
+			botBoundary = friendButtons[friendsNum - 1].rectTransform.anchoredPosition.y - 256;
 
 			if (botBoundary > screenBoundary)
 			{
@@ -653,8 +653,14 @@ public class SocialTab : MonoBehaviour
 		WWW www = new WWW(url);
 		yield return www;
 
+		if (www.error != null)
+		{
+			yield break;
+		}
+
 		// A sprite over the whole downloaded texture, with a centred pivot.
-		var returnedSprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f));
+		Texture2D texture = www.texture;
+		var returnedSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 
 		profilePicture = returnedSprite;
 		profileImage.sprite = profilePicture;

@@ -131,7 +131,31 @@ public class ChallengeTests
 		Game.Run("touch 540 1800 540 100");
 		Game.Wait(1);
 		Assert.True(Game.Shows("ChallengeButton.status: has challenged you."));
+		File.Copy(Online.Data(), data, true);   // the challenge is gone: its row goes too
+		Game.Run("touch 540 1800 540 100");
+		Game.Wait(1);
+		Assert.False(Game.Shows("has challenged you."));
 	}
+
+	[Fact]
+	public void AFailedPictureDownloadShowsTheDefaultsAndIsNotCached()
+	{
+		Game.Start(fbUser: "1:Ann", friends: "2:Bob");
+		Online.SignIn();
+		ChallengeButton.profilePictureDict.Clear();
+		string down = "http://127.0.0.1:" + Game.FreePort() + "/picture.png";
+		LoadOnline lo = LoadOnline.los;
+		Download(SocialTab.sts.friendButtons[0], "QueryPicture", down);
+		Download(lo, "QueryPicture", down, lo.profilePictureBot);
+		Download(lo, "QueryCover", down, lo.botCoverImage);
+		Game.Wait(1);
+		Assert.Empty(ChallengeButton.profilePictureDict);
+		Assert.Same(lo.defaultPicture, lo.profilePictureBot.sprite);
+		Assert.Same(lo.defaultCover, lo.botCoverImage.sprite);
+	}
+
+	static void Download(UnityEngine.MonoBehaviour script, string coroutine, params object[] args) =>
+		script.StartCoroutine((System.Collections.IEnumerator)script.GetType().GetMethod(coroutine, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(script, args));
 
 	[Fact]
 	public void DecliningAChallengeRemovesIt()
