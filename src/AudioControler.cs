@@ -122,6 +122,10 @@ public class AudioControler : MonoBehaviour {
 		if (CheckForMusicChangeCoroutine!=null) {
 			StopCoroutine(CheckForMusicChangeCoroutine);
 		}
+		
+		if (ChestMusicCoroutine!=null) {
+			StopCoroutine(ChestMusicCoroutine);
+		}
 
 		// Cleared so that the next BackToMenuMusic runs its fade again.
 		alreadyOnMenuMusic = false;
@@ -248,6 +252,10 @@ public class AudioControler : MonoBehaviour {
 			StopCoroutine(CheckForMusicChangeCoroutine);
 		}
 		
+		if (ChestMusicCoroutine!=null) {
+			StopCoroutine(ChestMusicCoroutine);
+		}
+		
 		backToMainMenu = true;
 		// Guards against starting a second fade while one is running or menu music is already up.
 		if (alreadyOnMenuMusic == false) {
@@ -285,6 +293,10 @@ public class AudioControler : MonoBehaviour {
 				StopCoroutine(CheckForMusicChangeCoroutine);
 			}
 			
+			if (ChestMusicCoroutine!=null) {
+				StopCoroutine(ChestMusicCoroutine);
+			}
+			
 			musicAudio.Stop();
 			musicAudio.enabled = false;
 		}
@@ -304,6 +316,8 @@ public class AudioControler : MonoBehaviour {
 		}
 
 		if (musicAudio.enabled==false) {
+			// A fade started while the music was off did nothing, and would drain the new music.
+			CancelInvoke("FadeToMenuMusic");
 			loopCount = 0;
 			// WaitForSeconds uses scaled time and never finishes while timeScale is 0, so the clip
 			// is set here directly instead of through a coroutine. PlayMenuTheme sets its own

@@ -306,6 +306,6 @@ public class ChartboostAds : MonoBehaviour {
 		// from the stored time whenever focus changes.
 		CheckExp ();
 		
-		paused = focusStatus;
+		paused = !focusStatus;
 	}
 }

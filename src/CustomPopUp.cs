@@ -74,6 +74,7 @@ public class CustomPopUp : MonoBehaviour
 			gameIcons [2].rectTransform.sizeDelta = new Vector2 (300f, 300f);
 		} else {
 			dealText.text = "5 games for only 1 dollar!";
+			dealImage.enabled = true;
 			shareImage.enabled = false;
 
 			for (int i = 0; i < gameIcons.Count; i++) {

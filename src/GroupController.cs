@@ -261,12 +261,12 @@ public class GroupController : MonoBehaviour {
     }
 
     private IEnumerator LerpGroupOn(GroupLayout group) {
+        // Marks the group busy before waiting for initialization, so a request made meanwhile is
+        // queued too.
+        lerpingGroups.Add(group);
         while (!isInitialized) {
             yield return null;
         }
-        // Marks the group busy only after initialization, so requests made before init are not
-        // queued. Each one starts its own coroutine instead.
-        lerpingGroups.Add(group);
         for (int i = 0; i < group.images.Length; i++) {
             group.images[i].enabled = true;
         }
@@ -310,10 +310,10 @@ public class GroupController : MonoBehaviour {
     }
 
     private IEnumerator LerpGroupOff(GroupLayout group) {
+        lerpingGroups.Add(group);
         while (!isInitialized) {
             yield return null;
         }
-        lerpingGroups.Add(group);
         // Buttons are disabled before the slide begins, so a leaving group can't be clicked.
         for (int i = 0; i < group.buttons.Length; i++) {
             group.buttons[i].interactable = false;
@@ -352,10 +352,10 @@ public class GroupController : MonoBehaviour {
     }
 
     private IEnumerator FadeGroupOn(GroupLayout group) {
+        lerpingGroups.Add(group);
         while (!isInitialized) {
             yield return null;
         }
-        lerpingGroups.Add(group);
         for (int i = 0; i < group.images.Length; i++) {
             // Alpha is reset to 0 before enabling, so the image doesn't appear at its old alpha
             // for a frame.
@@ -418,10 +418,10 @@ public class GroupController : MonoBehaviour {
     }
 
     private IEnumerator FadeGroupOff(GroupLayout group) {
+        lerpingGroups.Add(group);
         while (!isInitialized) {
             yield return null;
         }
-        lerpingGroups.Add(group);
         for (int i = 0; i < group.buttons.Length; i++) {
             group.buttons[i].interactable = false;
         }

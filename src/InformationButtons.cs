@@ -267,17 +267,17 @@ public class InformationButtons : MonoBehaviour
 		//Sparks lerp in  points parent x lerp -1600, 666 and y   675
 		sparksTrans.localPosition = new Vector3(Mathf.Lerp(-1600, 665.9f, Mathf.SmoothStep(0, 1, lerpTimer)), 675.74f, sparksTrans.localPosition.z);
 		
-		//Text box lerp in   x is always 0                           y -2400, 200
-		textBoxTrans.localPosition = new Vector3(0, Mathf.Lerp(-2400, 200, Mathf.SmoothStep(0, 1, lerpTimer)), textBoxTrans.localPosition.z);
+		//Text box lerp in   x is always 0                           y -2400, 600
+		textBoxTrans.localPosition = new Vector3(0, Mathf.Lerp(-2400, 600, Mathf.SmoothStep(0, 1, lerpTimer)), textBoxTrans.localPosition.z);
 		
-		middleParent.position = new Vector3(Mathf.Lerp(middleParent.position.x, gamesInfoTrans.position.x, Mathf.SmoothStep(0, 1, lerpTimer)),
-		                                    Mathf.Lerp(middleParent.position.y, gamesInfoTrans.position.y, Mathf.SmoothStep(0, 1, lerpTimer)), middleParent.position.z);
+		middleParent.position = new Vector3(Mathf.Lerp(middleParent.position.x, adInfoTrans.position.x, Mathf.SmoothStep(0, 1, lerpTimer)),
+		                                    Mathf.Lerp(middleParent.position.y, adInfoTrans.position.y, Mathf.SmoothStep(0, 1, lerpTimer)), middleParent.position.z);
 		
-		//BlackBox lerp in goes up and sides closer, at pos -277, 1554
-		blackBoxTop.localPosition = new Vector3(-277, Mathf.Lerp(-5000, 1554.9f, Mathf.SmoothStep(0, 1, lerpTimer)), blackBoxTop.localPosition.z);
+		//BlackBox lerp in goes up and sides closer, at pos -277, 1757
+		blackBoxTop.localPosition = new Vector3(-277, Mathf.Lerp(-5000, 1757.11f, Mathf.SmoothStep(0, 1, lerpTimer)), blackBoxTop.localPosition.z);
 		blackBoxRight.localPosition = new Vector3(2263.15f, blackBoxRight.localPosition.y, blackBoxRight.localPosition.z);
-		blackBoxLeft.localPosition = new Vector3(-2312, blackBoxLeft.localPosition.y, blackBoxLeft.localPosition.z);
-		blackBoxBottom.localPosition = new Vector3(2411, blackBoxBottom.localPosition.y, blackBoxBottom.localPosition.z);
+		blackBoxLeft.localPosition = new Vector3(-784, blackBoxLeft.localPosition.y, blackBoxLeft.localPosition.z);
+		blackBoxBottom.localPosition = new Vector3(540, blackBoxBottom.localPosition.y, blackBoxBottom.localPosition.z);
 
 		// Only the sparks hide here; the text box, blocker and bars stay until AlphaFadeBarsOff
 		// finishes.

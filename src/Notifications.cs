@@ -33,6 +33,9 @@ public class Notifications : MonoBehaviour {
 		notificationText.text = text;
 		notificationGroup.GroupOn();
 
+		// A delayed hide left by an earlier notice would close this one.
+		CancelInvoke("HideNotification");
+
 		// lerpingText prevents a second colour loop from starting while one is already running.
 		if (colorLerp && !lerpingText) {
 

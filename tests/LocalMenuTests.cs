@@ -6,6 +6,7 @@ using Xunit;
 public class LocalMenuTests
 {
 	static bool Lit(Button b) => b.transform.GetChild(0).GetComponent<Image>().enabled;
+	static string Bars() => Game.Get<Vector3>("InformationButtons.blackBoxLeft.localPosition") + " " + Game.Get<Vector3>("InformationButtons.blackBoxBottom.localPosition");
 
 	[Fact]
 	public void ChoiceButtonsHighlightAndStoreTheChoice()
@@ -34,9 +35,11 @@ public class LocalMenuTests
 		Game.Run("touch 500 500");
 		Game.Wait(1.6f);
 		Assert.True(Game.Shows(text));
+		string sides = Bars();
 		Game.Run(close);
 		Game.Wait(1.5f);
 		Assert.False(Game.Shows(text));
+		Assert.Equal(sides, Bars());   // the side bars stay where the slide-in put them
 	}
 
 	[Fact]
@@ -54,6 +57,7 @@ public class LocalMenuTests
 		Game.Press("GameSelectionMenu.AllGamesButton");
 		Assert.Equal(13, MainMenu.mms.pooledSelectedGames.Count);
 		Assert.Equal(-1, GameSelectionMenu.gsms.games[1]);
+		Game.Press("Currency.UseCoins", "100");   // a notice that hides itself in 5 s, replaced by the next
 		Game.Press("GameSelectionMenu.AstroidsButton");
 		Assert.True(Game.Shows("Yes: Yes") && Game.Shows("No: No") && Game.Shows("Do you want to go to the shop?"));
 		Assert.Equal(80f, Game.Get<Vector3>("Notifications.notificationText.rectTransform.anchoredPosition3D").y);

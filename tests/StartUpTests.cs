@@ -15,6 +15,10 @@ public class StartUpTests
 		Assert.False(Game.Get<bool>("AudioControler.musicAudio.isPlaying"));
 		Game.Wait(0.2f);
 		Assert.True(Game.Get<bool>("AudioControler.musicAudio.isPlaying"));
+		Game.Press("AudioControler.PlayChestMusic");
+		Game.Press("AudioControler.StartFastGamePlayMusicFromMenu");
+		Game.Wait(1.5f);
+		Assert.Same(AudioControler.aCS.gamePlayMenuTheme, AudioControler.aCS.musicAudio.clip);
 		Assert.True(Game.Shows("Coins: 0"));
 		Assert.True(Game.Shows("Hearts: 5 / 5"));
 		Assert.Equal(10, PlayerPrefs.GetInt("GameAmount"));
