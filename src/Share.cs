@@ -73,20 +73,14 @@ public class Share : MonoBehaviour {
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
             textToShare = "Get " + gameName + " Download the app and challenge me! #BrainJolt\nhttp://www.games-studio.example/DownloadFreeForiOS.html";
-            if (screenShot != appIcon)
-            {
-                Destroy(screenShot);
-            }
+            ReleaseScreenShot();
             screenShot = appIcon;
             SendScreenShot();
         }
         else if (Application.platform == RuntimePlatform.Android)
         {
             textToShare = "Get " + gameName + " Download the app and challenge me! #BrainJolt\nhttp://www.games-studio.example/DownloadFreeForiOS.html";
-            if (screenShot != appIcon)
-            {
-                Destroy(screenShot);
-            }
+            ReleaseScreenShot();
             screenShot = appIcon;
             SendScreenShotAndroid();
         }
@@ -115,16 +109,23 @@ public class Share : MonoBehaviour {
         int width = Screen.width;
         int height = Screen.height;
 
-        // The previous capture is released; the app icon is an asset and stays.
-        if (screenShot != appIcon)
-        {
-            Destroy(screenShot);
-        }
+        ReleaseScreenShot();
         screenShot = new Texture2D(width, height, TextureFormat.RGB24, false);
         // This is a full-screen capture at native size; 1080x1920 in RGB24 is about 6.2 MB.
         screenShot.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         screenShot.Apply();
         
+    }
+
+    /// <summary>
+    /// Releases the previous capture before screenShot is replaced; the app icon is an asset and stays.
+    /// </summary>
+    void ReleaseScreenShot()
+    {
+        if (screenShot != appIcon)
+        {
+            Destroy(screenShot);
+        }
     }
 
     public void FacebookButton()
