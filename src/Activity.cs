@@ -476,7 +476,7 @@ public class Activity : MonoBehaviour
                     }
                 }
 
-                challengeButtons[i].challengeStatus = ((int)ParseCode.pcs.challengeStatus[i]);
+                challengeButtons[i].challengeStatus = ParseCode.pcs.challengeStatus[i];
 
 
                 // The opponent is whichever of the two players is not the signed-in Facebook user.

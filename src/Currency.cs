@@ -237,7 +237,7 @@ public class Currency : MonoBehaviour
 		}
 		// Only the minutes and seconds parts are used, so the hour count does not affect the
 		// countdown.
-		heartTimer = 60f * 60f - ((float)result.Seconds + ((float)result.Minutes * 60f));
+		heartTimer = 60f * 60f - (result.Seconds + (result.Minutes * 60f));
 		newSecond = (int)heartTimer;
 		int minutes = (int)(heartTimer / 60f);
 		float seconds = heartTimer % 60f;

@@ -844,9 +844,7 @@ public class GameCenter : MonoBehaviour {
 	public void ReportWins(int wins){
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {
 			if (loggedIn) {
-				// The long cast matches the Game Center score type. Any int value converts without
-				// loss.
-				GameCenterManager.ReportScore((long)wins, "MultiPlayerWins" + gameCenterID);
+				GameCenterManager.ReportScore(wins, "MultiPlayerWins" + gameCenterID);
 			}
 		}else if (onAmazon){
 			if(Social.localUser.authenticated && wins > 0){
@@ -866,7 +864,7 @@ public class GameCenter : MonoBehaviour {
 	public void ReportLevels(int level){
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {
 			if (loggedIn) {
-				GameCenterManager.ReportScore((long)level, "PlayerLevel" + gameCenterID);
+				GameCenterManager.ReportScore(level, "PlayerLevel" + gameCenterID);
 			}
 		}else if (onAmazon){
 			if(Social.localUser.authenticated && level > 0){

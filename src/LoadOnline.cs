@@ -243,7 +243,7 @@ public class LoadOnline:MonoBehaviour {
 
 		Sprite returnedSprite = Sprite.Create(texture, new Rect(0,0,texture.width, texture.height), new Vector2(0.5f,0.5f));
 
-		float ratio = (float)texture.width / (float)texture.height;
+		float ratio = (float)texture.width / texture.height;
 
 		targetImage.GetComponent<Image>().sprite = returnedSprite;
 

@@ -20,10 +20,10 @@ public class LocalMenu : MonoBehaviour
 		{
 			ObscuredPrefs.SetInt("PointAmount", 0);
 		}
-		// Integer division runs before the float cast, so the stored points map to button indices
+		// Integer division runs before FloorToInt, so the stored points map to button indices
 		// as 0→0, 300→1, 500→2, 750→3, 1000→4 and so on up to 2000→8. 2500 gives 10, which is
 		// pulled back to 9 so it lands on the last of the ten point buttons.
-		this.pointsSelected = Mathf.FloorToInt((float)(ObscuredPrefs.GetInt("PointAmount") / 250));
+		this.pointsSelected = Mathf.FloorToInt(ObscuredPrefs.GetInt("PointAmount") / 250);
 		if (this.pointsSelected == 10)
 		{
 			this.pointsSelected--;
@@ -218,7 +218,7 @@ public class LocalMenu : MonoBehaviour
 			this.pointButtons[j].transform.GetChild(0).GetComponent<Image>().enabled = false;
 			this.pointButtons[j].transform.GetChild(1).GetComponent<Text>().color = new Color(this.defaultOrange.r, this.defaultOrange.g, this.defaultOrange.b, this.pointButtons[j].transform.GetChild(1).GetComponent<Text>().color.a);
 		}
-		this.pointsSelected = Mathf.FloorToInt((float)(ObscuredPrefs.GetInt("PointAmount") / 250));
+		this.pointsSelected = Mathf.FloorToInt(ObscuredPrefs.GetInt("PointAmount") / 250);
 		if (this.pointsSelected == 10)
 		{
 			this.pointsSelected--;

@@ -289,11 +289,11 @@ public class MainMenu : MonoBehaviour
 		{
 			// When mostPoints is 0 a zero score gives 0/0, which is NaN, so that bar falls back to
 			// the minimum height of 56.
-			if (!float.IsNaN (((float)(Score.ss.totalScore [i] / (float)mostPoints))))
+			if (!float.IsNaN (Score.ss.totalScore [i] / (float)mostPoints))
 			{
 				// Bar height scales with score relative to the leader, from 56 to 512. Half the
 				// leader's score gives 284.
-				localScoreBars [i].rectTransform.sizeDelta = new Vector2 (widthValue, Mathf.Lerp (56f, 512f, (float)Score.ss.totalScore [i] / (float)mostPoints));
+				localScoreBars [i].rectTransform.sizeDelta = new Vector2 (widthValue, Mathf.Lerp (56f, 512f, (float)Score.ss.totalScore [i] / mostPoints));
 			}
 			else
 			{
@@ -310,7 +310,7 @@ public class MainMenu : MonoBehaviour
 		if (playersPlaying % 2 == 0) 
 		{
 			int whichItem = Mathf.RoundToInt (playersPlaying / 2);
-			float halfWidth = (((float)widthPadder / 2f));
+			float halfWidth = widthPadder / 2f;
 
 			localScoreBars [whichItem].rectTransform.anchoredPosition = new Vector2 (halfWidth, localScoreBars [whichItem].rectTransform.anchoredPosition.y);
 
@@ -325,7 +325,7 @@ public class MainMenu : MonoBehaviour
 				}
 			}
 
-			halfWidth = -1f * ((float)widthPadder / 2f);
+			halfWidth = -1f * (widthPadder / 2f);
 			whichItem = Mathf.RoundToInt (playersPlaying / 2) - 1;
 
 			localScoreBars [whichItem].rectTransform.anchoredPosition = new Vector2 (halfWidth, localScoreBars [whichItem].rectTransform.anchoredPosition.y);

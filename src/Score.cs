@@ -197,7 +197,7 @@ public class Score : MonoBehaviour
 		void PopInReflexTimeBoxMiddleScreen ()
 		{
 			// Anchor the box at the lower spawn point
-			Vector2 scoreIndicatorLoc = (Vector2)boxBottomMiddleSpawnLoc.transform.position;				// Get the spawn point
+			Vector2 scoreIndicatorLoc = boxBottomMiddleSpawnLoc.transform.position;				// Get the spawn point
 			// Viewport coordinates run 0 to 1, the same range rect anchors use. Setting anchorMin
 			// and anchorMax to the same point pins each element to the spawn point's screen
 			// position at any resolution.
@@ -216,7 +216,7 @@ public class Score : MonoBehaviour
 			answerTextBlack.rectTransform.anchorMax = indicatorPos;											// set the anchor
 
 			// Anchor the box at the upper spawn point
-			scoreIndicatorLoc = (Vector2)boxTopMiddleSpawnLoc.transform.position;							// Get the spawn point
+			scoreIndicatorLoc = boxTopMiddleSpawnLoc.transform.position;							// Get the spawn point
 			// The upper popup is anchored separately so the copy for the opposite side of the
 			// screen sits at its own spawn point.
 			indicatorPos = Camera.main.WorldToViewportPoint (scoreIndicatorLoc);							// Convert to viewport space
@@ -241,7 +241,7 @@ public class Score : MonoBehaviour
 		void PopInReflexTimeBoxLowerScreen ()
 		{
 			// Anchor the box at the lower spawn point
-			Vector2 scoreIndicatorLoc = (Vector2)boxBottomSpawnLoc.transform.position;						// Get the spawn point
+			Vector2 scoreIndicatorLoc = boxBottomSpawnLoc.transform.position;						// Get the spawn point
 			// Same conversion as the middle version, but from the lower and top spawn points used
 			// for the standard popup.
 			Vector2 indicatorPos = Camera.main.WorldToViewportPoint (scoreIndicatorLoc);					// Convert to viewport space
@@ -259,7 +259,7 @@ public class Score : MonoBehaviour
 			answerTextBlack.rectTransform.anchorMax = indicatorPos;											// set the anchor
 
 			// Anchor the box at the upper spawn point
-			scoreIndicatorLoc = (Vector2)boxTopSpawnLoc.transform.position;									// Get the spawn point
+			scoreIndicatorLoc = boxTopSpawnLoc.transform.position;									// Get the spawn point
 			indicatorPos = Camera.main.WorldToViewportPoint (scoreIndicatorLoc);							// Convert to viewport space
 			answerTextBoxTop.rectTransform.anchorMin = indicatorPos;										// set the anchor
 			answerTextBoxTop.rectTransform.anchorMax = indicatorPos;										// set the anchor

@@ -195,7 +195,7 @@ public class ShowWinner : MonoBehaviour {
 		// Each bar gets its share of 1236 units of width, the sum of both scores being the whole.
 		// For example, 300 against 100 gives 0.75 * 1236 = 927 for the local bar and 309 for the
 		// opponent bar.
-		float scoreWidthLocal = (float)localGameScore / (float)(localGameScore+opponentSetScore);
+		float scoreWidthLocal = (float)localGameScore / (localGameScore+opponentSetScore);
 		float scoreWidthOpponent = Mathf.Abs (scoreWidthLocal - 1);
 		//Error prevention
 		if (float.IsNaN (scoreWidthLocal)) {
@@ -416,7 +416,7 @@ public class ShowWinner : MonoBehaviour {
 		reflexResultLocalText.enabled = true;
 		reflexResultOpponentText.enabled = true;
 
-		float scoreWidthLocal = (float)opponentSetScore / (float)(opponentSetScore+localGameScore);
+		float scoreWidthLocal = (float)opponentSetScore / (opponentSetScore+localGameScore);
 		float scoreWidthOpponent = Mathf.Abs (scoreWidthLocal - 1);
 		//Error prevention
 		if (float.IsNaN (scoreWidthLocal)) {

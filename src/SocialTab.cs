@@ -437,7 +437,7 @@ public class SocialTab : MonoBehaviour
 			{
 				for (int i = 0; i < numDiff; i++)
 				{
-					GameObject buttonAdd = (GameObject)Instantiate(FriendContainerPrefab);
+					GameObject buttonAdd = Instantiate(FriendContainerPrefab);
 					buttonAdd.transform.SetParent(socialFolder.transform, false);
 
 					friendButtons.Add(buttonAdd.GetComponent<FriendButton>());
