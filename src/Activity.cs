@@ -328,8 +328,7 @@ public class Activity : MonoBehaviour
 			}
 			else if (dif < 0) {
 				for (int i = dif; i < 0;i++) {
-                    int cbIndex = challengeButtons.Count + i;
-                    ChallengeButtonOff(cbIndex);
+                    ChallengeButtonOff(challengeButtons.Count + i);
 				}
 			}
 

@@ -139,8 +139,7 @@ public class ChallengeButton : MonoBehaviour, IComparable<ChallengeButton> {
 						Notifications.ns.ShowNotification ("Could not connect to the server.", false, true, false, 5);
 					});
 				} else if (t.IsCompleted) {
-					Dictionary<string, object> deserializedObject = new Dictionary<string, object>();
-					deserializedObject = Json.Deserialize(t.Result) as Dictionary<string,object>;
+					Dictionary<string, object> deserializedObject = Json.Deserialize(t.Result) as Dictionary<string,object>;
 					object nextNode = null;
 					if (deserializedObject != null) {
 						if (deserializedObject.TryGetValue("Error", out nextNode)) {

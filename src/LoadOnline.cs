@@ -318,9 +318,7 @@ public class LoadOnline:MonoBehaviour {
 
 		Texture2D texture = www.texture;
 
-		Sprite returnedSprite = Sprite.Create(texture, new Rect(0,0,texture.width, texture.height), new Vector2(0.5f,0.5f));
-
-		targetImage.sprite = returnedSprite;
+		targetImage.sprite = Sprite.Create(texture, new Rect(0,0,texture.width, texture.height), new Vector2(0.5f,0.5f));
 	}
 
 	/// <summary>

@@ -269,7 +269,6 @@ public class MainMenu : MonoBehaviour
 
 		mostPointsText.text = mostPoints.ToString () + " points";
 
-		float lerpValue = 0f;
 		float widthValue = 128f;
 
 		if (playersPlaying <= 4)
@@ -946,7 +945,6 @@ public class MainMenu : MonoBehaviour
 			Score.ss.totalScore.Add (0);
 		}
 
-		int startVal = 0;
 		int widthSkipper = 0;
 
 		for (int i = 0; i < bottomPlayers; i++)
@@ -954,7 +952,6 @@ public class MainMenu : MonoBehaviour
 			Score.ss.playerScores.Add (GroupController.gcs.allGroups [whichBotGroup].texts [i]);
 			// Each group's texts and images are stored in thirds. Per-player images come first,
 			// and the borders start one third in.
-			startVal = GroupController.gcs.allGroups [whichBotGroup].texts.Length / 3;
 			widthSkipper = GroupController.gcs.allGroups [whichBotGroup].images.Length / 3;
 			Score.ss.playerImages.Add (GroupController.gcs.allGroups [whichBotGroup].images [i]);
 			Score.ss.playerButtons.Add (GroupController.gcs.allGroups [whichBotGroup].buttons [i]);
@@ -971,7 +968,6 @@ public class MainMenu : MonoBehaviour
 			Score.ss.totalScore.Add (0);
 		}
 			
-		startVal = 0;
 		widthSkipper = 0;
 		// Top groups are numbered 4 plus the player count, so 0 top players leaves the index at 4.
 		whichTopGroup = whichTopGroup + 4;
@@ -979,7 +975,6 @@ public class MainMenu : MonoBehaviour
 		for (int i = 0; i < topPlayers; i++)
 		{
 			Score.ss.playerScores.Add (GroupController.gcs.allGroups [whichTopGroup].texts [i]);
-			startVal = GroupController.gcs.allGroups [whichTopGroup].texts.Length / 3;
 			widthSkipper = GroupController.gcs.allGroups [whichTopGroup].images.Length / 3;
 
 			Score.ss.playerImages.Add (GroupController.gcs.allGroups [whichTopGroup].images [i]);

@@ -408,8 +408,6 @@ public class SocialTab : MonoBehaviour
 		object gotValue;
 		List<object> friendGroup = new List<object>();
 
-		string imageURL = string.Empty;
-
 		playerID.Clear();
 		playerNames.Clear();
 
@@ -660,9 +658,7 @@ public class SocialTab : MonoBehaviour
 
 		// A sprite over the whole downloaded texture, with a centred pivot.
 		Texture2D texture = www.texture;
-		var returnedSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-
-		profilePicture = returnedSprite;
+		profilePicture = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 		profileImage.sprite = profilePicture;
 	}
 
