@@ -113,9 +113,8 @@ public class Currency : MonoBehaviour
 					heartText.text = hearts.ToString () + " / " + heartContainers.ToString ();
 				}
 				ObscuredPrefs.SetInt ("Hearts", hearts);
-				// 36,000,000,000 ticks is one hour (10,000,000 ticks per second × 3600), so the
-				// saved clock moves forward by exactly the refilled hour.
-				previousTicks += 36000000000;
+				// The saved clock moves forward by exactly the refilled hour.
+				previousTicks += TimeSpan.TicksPerHour;
 				ObscuredPrefs.SetLong ("CompareTime", previousTicks);
 				ObscuredPrefs.SetInt ("Hearts", hearts);
 			}
@@ -224,7 +223,7 @@ public class Currency : MonoBehaviour
 					} else {
 						heartText.text = hearts.ToString () + " / " + heartContainers.ToString ();
 					}
-					previousTicks += 36000000000;
+					previousTicks += TimeSpan.TicksPerHour;
 
 				} else {
 					break;

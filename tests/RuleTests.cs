@@ -103,7 +103,7 @@ public class RuleTests
 		Game.Wait(0.1f);
 		Assert.True(Game.Shows("Hearts: " + expected + " / 5"));
 		Assert.Equal(expected, PlayerPrefs.GetInt("Hearts"));
-		Assert.Equal(stored + (expected - hearts) * 36000000000L, ObscuredPrefs.GetLong("CompareTime"));
+		Assert.Equal(stored + (expected - hearts) * TimeSpan.TicksPerHour, ObscuredPrefs.GetLong("CompareTime"));
 	}
 
 	[Fact]
