@@ -1,4 +1,4 @@
-// The start: builds the scene, runs the frames and reads a user's typed commands (shared/DESIGN.md, "The start").
+// The start: builds the scene, runs the frames and reads a user's typed commands.
 using System;
 
 public static class Program

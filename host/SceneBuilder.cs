@@ -1,4 +1,4 @@
-// Builds the game's scene in code, as shared/SCENE.md lists it: the engine's scene loading, done by hand.
+// Builds the game's scene in code: the engine's scene loading, done by hand.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +10,7 @@ public static class SceneBuilder
 {
 	public static readonly string[] Games = { "ArrowBullseye", "Astroids", "Capitals", "CenterTheGauge", "CircleIllusion", "ColorTap", "ColorWords", "ConnectFour", "CountDown", "Flags", "HappyFaces", "HoleInTheWall", "LogoTap", "MatchThree", "MultiplyEquations", "MultiplyPattern", "PairMatch", "PlusPattern", "Population", "PuzzleConnect", "RedLightGreenLight", "ShapeCollision", "ShapeEquations", "SimpleEquations", "SlapJack", "StarCount", "TallyTap", "TicTacToe", "TLine", "WordRhyme" };
 
-	// Creation order is the start order (SCENE.md section 4); the second list starts disabled.
+	// Creation order is the start order; the second list starts disabled.
 	static readonly string[] Order = { "GroupController", "MainMenu", "GameSelectionMenu", "*", "ShopMenu", "SettingsMenu", "LoadOnline", "InterfaceController", "LocalMenu", "Score", "PauseMenu", "AudioControler", "Currency", "ChartboostAds", "LerpBar", "ResizeBot", "ResizeTop", "ResizeBox", "ResizeBoxTop", "ResizeTest", "ResizeTutorial", "ShowWinner", "Notifications", "GameCenter", "DVHustle", "AnalyticsIntegration", "Share", "CanvasFix", "FontFix", "PushBehaviour", "ParseCode", "FirstPlayTutorial", "NoHearts", "CustomPopUp", "LevelUp", "Activity", "SocialTab", "EmojiSelection", "InformationButtons", "CreditsMenu" };
 	static readonly string[] StartDisabled = { "GameSelectionMenu", "LocalMenu", "NoHearts", "CustomPopUp", "LevelUp", "LoadOnline", "Activity", "SocialTab", "EmojiSelection", "InformationButtons", "CreditsMenu", "SettingsMenu", "ShopMenu" };
 
@@ -104,7 +104,7 @@ public static class SceneBuilder
 		return Group(name, Enumerable.Range(0, images).Select(i => Img(name + ".image" + i, p)), texts);
 	}
 
-	/// <summary>The parts the code indexes or needs in a given shape (SCENE.md sections 1-3).</summary>
+	/// <summary>The parts the code indexes or needs in a given shape.</summary>
 	static void Wire()
 	{
 		MainMenu mm = Get<MainMenu>();
@@ -136,7 +136,7 @@ public static class SceneBuilder
 		mm.localPlayerBarImage = Enumerable.Range(0, 8).Select(i => Img("MainMenu.localPlayerBarImage" + i, canvas, false)).ToArray();
 		mm.tapColor = Color.white;
 
-		// GroupController.allGroups (SCENE.md section 2).
+		// GroupController.allGroups.
 		GroupLayout[] g = new GroupLayout[21];
 		g[0] = Group("PlayerSelect", mm.playerSelect.Concat(mm.playerSelectBorder).Where(i => i != null).Concat(new[] { startButton }), selectTexts);
 		for (int n = 1; n <= 4; n++)
