@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
-using IntObscured = CodeStage.AntiCheat.ObscuredTypes.ObscuredInt;
 using Parse;
 using Facebook.Unity;
 using UniRateMiniJSON;
