@@ -21,7 +21,7 @@ public class Activity : MonoBehaviour
 
     public float botBoundary;
     float screenBoundary;
-    float normalizedBounds;
+    float rubberBandOffset;
 
 	public List<string> finishedMatches = new List<string>();
 
@@ -99,7 +99,7 @@ public class Activity : MonoBehaviour
                 checkRefresh = true;
 
                 releaseVelocity = 0;
-                normalizedBounds = 0;
+                rubberBandOffset = 0;
 			}
 			else if (touch.phase == TouchPhase.Moved)
 			{
@@ -108,20 +108,20 @@ public class Activity : MonoBehaviour
                 
                 // Folder position follows the finger's total movement since the touch began.
                 float position = (startPosition - (startTouchPosition-touch.position.y * canvasModifier));
-				normalizedBounds = 0f;
+				rubberBandOffset = 0f;
 
                 // Pulled past the top, so apply rubber-band resistance. Mathf.Lerp clamps t to
                 // 0..1. Example: canvasSizeY 1920, screen 1920 canvas units, position -480 gives t
                 // 0.25, an offset of 240 and a shown position of -240.
                 if (position < 0) {
-					normalizedBounds = Mathf.Lerp(0,(canvasSizeY/2f),(position/(-Screen.height*canvasModifier) ));
-					position += normalizedBounds;
+					rubberBandOffset = Mathf.Lerp(0,(canvasSizeY/2f),(position/(-Screen.height*canvasModifier) ));
+					position += rubberBandOffset;
 				}
 				else if (position + botBoundary > screenBoundary) {
 					float posOffset = (position+botBoundary)-screenBoundary;
 					float height = Screen.height*canvasModifier + 256;
-					normalizedBounds = Mathf.Lerp(0,(canvasSizeY/2f),(posOffset/(height)));
-					position -= normalizedBounds;
+					rubberBandOffset = Mathf.Lerp(0,(canvasSizeY/2f),(posOffset/(height)));
+					position -= rubberBandOffset;
 				}
 					
 				
@@ -163,7 +163,7 @@ public class Activity : MonoBehaviour
             {
 				velocitySwipe = true;
                 // A release while stretched keeps less momentum, down to half at full stretch.
-                releaseVelocity *= Mathf.Lerp(1f,0.5f,normalizedBounds/(canvasSizeY/2f));
+                releaseVelocity *= Mathf.Lerp(1f,0.5f,rubberBandOffset/(canvasSizeY/2f));
                 velocityTimer = 0;
             }
         }

@@ -76,7 +76,7 @@ public class GameSelectionMenu : MonoBehaviour
 	/// Rubber-band offset applied while dragged past an edge, in canvas units. It is reused on
 	/// release to weaken the fling.
 	/// </summary>
-	float normalizedBounds;
+	float rubberBandOffset;
 	/// <summary>
 	/// Consecutive Moved frames with under 10 units of finger travel. It is used to drop the fling
 	/// when the finger rests before lifting.
@@ -156,7 +156,7 @@ public class GameSelectionMenu : MonoBehaviour
 
 				velocitySwipe = false;
 				releaseVelocity = 0;
-				normalizedBounds = 0;
+				rubberBandOffset = 0;
 			}
 			else if( t.phase == TouchPhase.Moved )
 			{
@@ -167,7 +167,7 @@ public class GameSelectionMenu : MonoBehaviour
 				// canvas units.
 				float realY = startPosition - (startTouchPosition - (t.position.y * canvasModifier));
 
-				normalizedBounds = 0;
+				rubberBandOffset = 0;
 
 				// Above the top (offset below 0), a rubber band pulls the content back toward 0,
 				// and the pull grows with the overshoot. Example: screen 960 px, modifier 2, realY
@@ -175,9 +175,9 @@ public class GameSelectionMenu : MonoBehaviour
 				// at -240. Mathf.Lerp clamps t, so the pull never exceeds half the canvas height.
 				if( realY < 0 )
 				{
-					normalizedBounds = Mathf.Lerp(0, canvasSizeY / 2, realY / (-Screen.height * canvasModifier));
+					rubberBandOffset = Mathf.Lerp(0, canvasSizeY / 2, realY / (-Screen.height * canvasModifier));
 
-					realY += normalizedBounds;
+					realY += rubberBandOffset;
 				}
 				else if( (realY + botBoundary) > screenBoundary )
 				{
@@ -186,9 +186,9 @@ public class GameSelectionMenu : MonoBehaviour
 					float diff = (realY + botBoundary) - screenBoundary;
 					float screenSize = Screen.height * canvasModifier + 256;
 
-					normalizedBounds = Mathf.Lerp(0, canvasSizeY / 2, diff / screenSize);
+					rubberBandOffset = Mathf.Lerp(0, canvasSizeY / 2, diff / screenSize);
 
-					realY -= normalizedBounds;
+					realY -= rubberBandOffset;
 				}
 
 				gameSelectionFolder.anchoredPosition = new Vector2(
@@ -222,7 +222,7 @@ public class GameSelectionMenu : MonoBehaviour
 				velocitySwipe = true;
 				// Fling is weakened by up to half when released past an edge. Lerp clamps its t,
 				// so any overshoot of 1 unit or more gives the full halving.
-				releaseVelocity *= Mathf.Lerp(1.0f, 0.5f, normalizedBounds);
+				releaseVelocity *= Mathf.Lerp(1.0f, 0.5f, rubberBandOffset);
 				velocityTimer = 0;
 			}
 		}
@@ -234,7 +234,7 @@ public class GameSelectionMenu : MonoBehaviour
 			releaseVelocity -= releaseVelocity * Time.deltaTime;
 			// Candidate offset for this frame. The branches below may replace it before it is
 			// applied.
-			float price = gameSelectionFolder.anchoredPosition.y + releaseVelocity;
+			float newPosition = gameSelectionFolder.anchoredPosition.y + releaseVelocity;
 
 			// These edge checks use the offset before this frame's step. A fling can therefore
 			// cross an edge by one step before damping starts.
@@ -257,7 +257,7 @@ public class GameSelectionMenu : MonoBehaviour
 					// 0.6, about 0.3 s. Each frame lerps the current offset toward 0 by the
 					// growing timer, so the motion speeds up as it closes.
 					velocityTimer += Time.deltaTime * 2f;
-					price = Mathf.Lerp(price, 0, velocityTimer);
+					newPosition = Mathf.Lerp(newPosition, 0, velocityTimer);
 
 					// Ending the snap forces the exact edge value and re-enables the buttons.
 					// Without this, buttons stay disabled after a drag that started a fling.
@@ -266,7 +266,7 @@ public class GameSelectionMenu : MonoBehaviour
 						releaseVelocity = 0;
 						velocitySwipe = false;
 						StartButtonInteraction();
-						price = 0;
+						newPosition = 0;
 					}
 				}
 			}
@@ -286,13 +286,13 @@ public class GameSelectionMenu : MonoBehaviour
 					velocityTimer += Time.deltaTime * 2f;
 					// The bottom rest offset is screenBoundary - botBoundary, the same value the
 					// Moved branch treats as the lower limit.
-					price = Mathf.Lerp(price, screenBoundary - botBoundary, velocityTimer);
+					newPosition = Mathf.Lerp(newPosition, screenBoundary - botBoundary, velocityTimer);
 
 					if( velocityTimer >= 0.6f)
 					{
 						releaseVelocity = 0;
 						velocitySwipe = false;
-						price = screenBoundary - botBoundary;
+						newPosition = screenBoundary - botBoundary;
 						StartButtonInteraction();
 					}
 				}
@@ -308,7 +308,7 @@ public class GameSelectionMenu : MonoBehaviour
 			// value is written.
 			gameSelectionFolder.anchoredPosition = new Vector2(
 				gameSelectionFolder.anchoredPosition.x,
-				price
+				newPosition
 			);
 		}
 	}

@@ -35,7 +35,7 @@ public class SocialTab : MonoBehaviour
 
 	public float botBoundary;
 	float screenBoundary;
-	float normalizedBounds;
+	float rubberBandOffset;
 	int framesStill;
 	bool velocitySwipe;
 	float velocityTimer;
@@ -184,7 +184,7 @@ public class SocialTab : MonoBehaviour
 
 				velocitySwipe = false;
 				releaseVelocity = 0;
-				normalizedBounds = 0;
+				rubberBandOffset = 0;
 			}
 			else if (touch.phase == TouchPhase.Moved)
 			{
@@ -195,22 +195,22 @@ public class SocialTab : MonoBehaviour
 				// has moved since Began.
 				float calcPos = startPosition - ((startTouchPosition) - (touch.position.y * canvasModifier));
 
-				normalizedBounds = 0;
+				rubberBandOffset = 0;
 
 				// Dragged above the top: the overshoot is pulled back by up to half the canvas
 				// height, in proportion to the overshoot measured against one screen height.
 				// Mathf.Lerp clamps its factor, so the pull never exceeds half the canvas.
 				if (calcPos < 0)
 				{
-					normalizedBounds = Mathf.Lerp(0, canvasSizeY / 2, calcPos / (-Screen.height * canvasModifier));
-					calcPos += normalizedBounds;
+					rubberBandOffset = Mathf.Lerp(0, canvasSizeY / 2, calcPos / (-Screen.height * canvasModifier));
+					calcPos += rubberBandOffset;
 				}
 				else if (calcPos + botBoundary > screenBoundary)
 				{
 					float newModBoundary = (screenBoundary) - (calcPos + botBoundary);
 					float newModDistance = Screen.height * canvasModifier + 256;
-					normalizedBounds = Mathf.Lerp(0, canvasSizeY / 2, Mathf.Abs(newModBoundary) / newModDistance);
-					calcPos -= normalizedBounds;
+					rubberBandOffset = Mathf.Lerp(0, canvasSizeY / 2, Mathf.Abs(newModBoundary) / newModDistance);
+					calcPos -= rubberBandOffset;
 				}
 
 				socialFolder.anchoredPosition = new Vector2(socialFolder.anchoredPosition.x, calcPos);
@@ -243,7 +243,7 @@ public class SocialTab : MonoBehaviour
 			{
 				// The more stretched the list is on release, the weaker the fling, down to half at
 				// full stretch.
-				releaseVelocity *= Mathf.Lerp(1, 0.5f, normalizedBounds / (canvasSizeY / 2));
+				releaseVelocity *= Mathf.Lerp(1, 0.5f, rubberBandOffset / (canvasSizeY / 2));
 				velocitySwipe = true;
 				velocityTimer = 0;
 			}
@@ -255,7 +255,7 @@ public class SocialTab : MonoBehaviour
 			// 59, so the fling slows roughly exponentially.
 			releaseVelocity -= releaseVelocity * Time.deltaTime;
 
-			float velocityCalc = socialFolder.anchoredPosition.y + releaseVelocity;
+			float newPosition = socialFolder.anchoredPosition.y + releaseVelocity;
 
 			// Past the top: the speed is halved each frame and zeroed once it falls to 5 or below.
 			// Only then does the timer ease the folder back to 0. The timer runs at double speed
@@ -273,7 +273,7 @@ public class SocialTab : MonoBehaviour
 				else
 				{
 					velocityTimer += Time.deltaTime * 2;
-					velocityCalc = Mathf.Lerp(velocityCalc, 0, velocityTimer);
+					newPosition = Mathf.Lerp(newPosition, 0, velocityTimer);
 
 					if (velocityTimer >= 0.6f)
 					{
@@ -296,7 +296,7 @@ public class SocialTab : MonoBehaviour
 				else
 				{
 					velocityTimer += Time.deltaTime * 2;
-					velocityCalc = Mathf.Lerp(velocityCalc, screenBoundary - botBoundary, velocityTimer);
+					newPosition = Mathf.Lerp(newPosition, screenBoundary - botBoundary, velocityTimer);
 
 					if (velocityTimer >= 0.6f)
 					{
@@ -313,7 +313,7 @@ public class SocialTab : MonoBehaviour
 				stopSocialPresses = false;
 			}
 
-			socialFolder.anchoredPosition = new Vector2(socialFolder.anchoredPosition.x, velocityCalc);
+			socialFolder.anchoredPosition = new Vector2(socialFolder.anchoredPosition.x, newPosition);
 
 			CheckVisible();
 
