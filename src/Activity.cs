@@ -320,9 +320,9 @@ public class Activity : MonoBehaviour
 			if (dif > 0) {
 				for (int i = 0 ; i < dif;i++)
 				{
-					GameObject challengeButtonTemp = Instantiate(ButtonContainerPrefab);
-					challengeButtonTemp.transform.SetParent (challengeFolder.transform, false);
-					challengeButtons.Add (challengeButtonTemp.GetComponent<ChallengeButton> ());
+					GameObject newButton = Instantiate(ButtonContainerPrefab);
+					newButton.transform.SetParent (challengeFolder.transform, false);
+					challengeButtons.Add (newButton.GetComponent<ChallengeButton> ());
 				}
 
 			}

@@ -150,7 +150,7 @@ public class LoadOnline:MonoBehaviour {
 	IEnumerator LoadingScreenOff() {
 
 		float lerpTimer = 0;
-		float loadingSize = loadingImage.rectTransform.sizeDelta.x;
+		float startSize = loadingImage.rectTransform.sizeDelta.x;
 		float startEuler = loadingImage.rectTransform.eulerAngles.z;
 		middleOverlap.enabled = true;
 
@@ -161,7 +161,7 @@ public class LoadOnline:MonoBehaviour {
 			loadingImage.color = Color.Lerp(Color.white, Color.black, lerpTimer);
 			middleOverlap.color = Color.Lerp(Color.black, Color.white, lerpTimer);
 
-			float currentSize = Mathf.Lerp(loadingSize, 180, lerpTimer);
+			float currentSize = Mathf.Lerp(startSize, 180, lerpTimer);
 
 			loadingImage.rectTransform.sizeDelta = new Vector2(currentSize, currentSize);
 			loadingImage.rectTransform.eulerAngles = new Vector3(0,0,Mathf.Lerp(startEuler, 0, lerpTimer));
@@ -188,21 +188,21 @@ public class LoadOnline:MonoBehaviour {
 
 		FB.API("/" + facebookId + "/?fields=cover&?redirect=false", HttpMethod.GET, delegate(IGraphResult pictureResult) {
 
-			Dictionary<string, object> coverObject = Json.Deserialize(pictureResult.RawResult) as Dictionary<string, object>;
-			object sourceObject = null;
+			Dictionary<string, object> coverJson = Json.Deserialize(pictureResult.RawResult) as Dictionary<string, object>;
+			object coverObject = null;
 
-			if (coverObject != null) {
+			if (coverJson != null) {
 
-				if (coverObject.TryGetValue("cover", out sourceObject)) {
+				if (coverJson.TryGetValue("cover", out coverObject)) {
 
-					Dictionary<string, object> picture = (Dictionary<string,object>)sourceObject;
-					object pictureObject = null;
+					Dictionary<string, object> coverData = (Dictionary<string,object>)coverObject;
+					object sourceObject = null;
 
 					// When "cover" exists but has no "source", no sprite is set here.
 					// IntroducePlayers fills in the default after its wait.
-					if (picture.TryGetValue("source", out pictureObject)) {
+					if (coverData.TryGetValue("source", out sourceObject)) {
 
-						StartCoroutine(QueryCover(pictureObject.ToString(), targetImage));
+						StartCoroutine(QueryCover(sourceObject.ToString(), targetImage));
 					}
 				}
 
@@ -247,10 +247,10 @@ public class LoadOnline:MonoBehaviour {
 
 		targetImage.GetComponent<Image>().sprite = returnedSprite;
 
-		float canvasHeight = MainMenu.mms.theCanvas.sizeDelta.y / 2;
+		float halfCanvasHeight = MainMenu.mms.theCanvas.sizeDelta.y / 2;
 		float canvasWidth = MainMenu.mms.theCanvas.sizeDelta.x;
 
-		float pictureWidth = canvasHeight * ratio;
+		float pictureWidth = halfCanvasHeight * ratio;
 
 		if (pictureWidth < canvasWidth) {
 
@@ -258,7 +258,7 @@ public class LoadOnline:MonoBehaviour {
 
 		} else {
 			
-			targetImage.GetComponent<RectTransform>().sizeDelta = new Vector2(canvasHeight * ratio, canvasHeight);
+			targetImage.GetComponent<RectTransform>().sizeDelta = new Vector2(halfCanvasHeight * ratio, halfCanvasHeight);
 		}
 	}
 

@@ -435,31 +435,31 @@ public class SocialTab : MonoBehaviour
 			{
 				for (int i = 0; i < numDiff; i++)
 				{
-					GameObject buttonAdd = Instantiate(FriendContainerPrefab);
-					buttonAdd.transform.SetParent(socialFolder.transform, false);
+					GameObject newButton = Instantiate(FriendContainerPrefab);
+					newButton.transform.SetParent(socialFolder.transform, false);
 
-					friendButtons.Add(buttonAdd.GetComponent<FriendButton>());
+					friendButtons.Add(newButton.GetComponent<FriendButton>());
 				}
 			}
 			else if (numDiff < 0)
 			{
 				for (int i = numDiff; i < 0; i++)
 				{
-					int friendsCount = friendButtons.Count + i;
-					FriendButtonOff(friendsCount);
+					int buttonIndex = friendButtons.Count + i;
+					FriendButtonOff(buttonIndex);
 
-					friendButtons[friendsCount].friendName = null;
+					friendButtons[buttonIndex].friendName = null;
 				}
 			}
 
-			List<string> unavailableStats = new List<string>();
+			List<string> friendIds = new List<string>();
 
 			for (int i = 0; i < friendsNum; i++)
 			{
 				friendButtons[i].friendName = playerNames[i];
 				friendButtons[i].friendNameText.text = playerNames[i];
 				friendButtons[i].friendId = playerID[i];
-				unavailableStats.Add(playerID[i]);
+				friendIds.Add(playerID[i]);
 				friendButtons[i].GetPicture();
 				FriendButtonOn(i);
 			}
@@ -468,14 +468,14 @@ public class SocialTab : MonoBehaviour
 			// new friends.
 			friendButtons.Sort();
 
-			float placeHolder = -996;
+			float rowY = -996;
 
 			// Rows are laid out 256 apart from -996: the first at -996, the third at -1508.
 			for (int j = 0; j < friendsNum; j++)
 			{
-				placeHolder = -996 - (j * 256);
+				rowY = -996 - (j * 256);
 
-				friendButtons[j].rectTransform.anchoredPosition = new Vector2(friendButtons[j].rectTransform.anchoredPosition.x, placeHolder);
+				friendButtons[j].rectTransform.anchoredPosition = new Vector2(friendButtons[j].rectTransform.anchoredPosition.x, rowY);
 			}
 
 			screenBoundary = -Screen.height * canvasModifier + 256;
@@ -491,7 +491,7 @@ public class SocialTab : MonoBehaviour
 			// Missing stats are requested only when fewer are cached than there are friends.
 			if (ParseCode.pcs.friendStats.Count < friendsNum)
 			{
-				ParseCode.pcs.FriendsRefresh(unavailableStats);
+				ParseCode.pcs.FriendsRefresh(friendIds);
 			}
 		}
 		else
@@ -630,16 +630,16 @@ public class SocialTab : MonoBehaviour
 			FB.API("/me/picture?redirect=false&width=340&height=340", HttpMethod.GET, delegate (IGraphResult pictureResult)
 			{
 				Dictionary<string, object> dict = Json.Deserialize(pictureResult.RawResult) as Dictionary<string, object>;
-				object result = null;
+				object pictureObject = null;
 
-				if (dict != null && dict.TryGetValue("data", out result))
+				if (dict != null && dict.TryGetValue("data", out pictureObject))
 				{
-					Dictionary<string, object> secondDict = (Dictionary<string, object>)result;
-					object gotValue = null;
+					Dictionary<string, object> pictureData = (Dictionary<string, object>)pictureObject;
+					object urlObject = null;
 
-					if (secondDict.TryGetValue("url", out gotValue))
+					if (pictureData.TryGetValue("url", out urlObject))
 					{
-						StartCoroutine(QueryPicture(gotValue.ToString()));
+						StartCoroutine(QueryPicture(urlObject.ToString()));
 					}
 				}
 			});
