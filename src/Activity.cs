@@ -349,7 +349,7 @@ public class Activity : MonoBehaviour
                 
                 challengeButtons[i].challengeDict = (ParseCode.pcs.challengeList[i] as Dictionary<string,object>);
 
-                object tempObject;
+                object value;
 
                 Dictionary<string, object> challengeDict = (ParseCode.pcs.challengeList[i] as Dictionary<string, object>);
                 challengeButtons[i].player1Score = null;
@@ -368,38 +368,38 @@ public class Activity : MonoBehaviour
 
                 // A key that is absent leaves the stat null; a key present with a null value gets
                 // a default string instead.
-                if (challengeDict.TryGetValue("Player1Score", out tempObject))
+                if (challengeDict.TryGetValue("Player1Score", out value))
                 {
-                    if (tempObject != null)
+                    if (value != null)
                     {
-                        challengeButtons[i].player1Score = tempObject.ToString();
+                        challengeButtons[i].player1Score = value.ToString();
                     }
                     else
                     {
                         challengeButtons[i].player1Score = "0.00";
                     }
                 }
-                if (challengeDict.TryGetValue("Player2Score", out tempObject))
+                if (challengeDict.TryGetValue("Player2Score", out value))
                 {
-                    if (tempObject != null)
+                    if (value != null)
                     {
-                        challengeButtons[i].player2Score = tempObject.ToString();
+                        challengeButtons[i].player2Score = value.ToString();
                     }
                     else
                     {
                         challengeButtons[i].player2Score = "0.00";
                     }
                 }
-                if (challengeDict.TryGetValue("Player1Accuracy", out tempObject))
+                if (challengeDict.TryGetValue("Player1Accuracy", out value))
                 {
-                    if (tempObject != null)
+                    if (value != null)
                     {
-                        float tempAccuracy = float.Parse(tempObject.ToString());
-                        if (tempAccuracy != 0)
+                        float accuracy = float.Parse(value.ToString());
+                        if (accuracy != 0)
                         {
                             // "#.##" drops leading and trailing zeros (0.5 becomes ".5") and would
                             // turn 0 into an empty string, which is why 0 is set explicitly.
-                            challengeButtons[i].player1Accuracy = tempAccuracy.ToString("#.##");
+                            challengeButtons[i].player1Accuracy = accuracy.ToString("#.##");
                         }
                         else
                         {
@@ -412,14 +412,14 @@ public class Activity : MonoBehaviour
                         challengeButtons[i].player1Accuracy = "0.00";
                     }
                 }
-                if (challengeDict.TryGetValue("Player2Accuracy", out tempObject))
+                if (challengeDict.TryGetValue("Player2Accuracy", out value))
                 {
-                    if (tempObject != null)
+                    if (value != null)
                     {
-                        float tempAccuracy = float.Parse(tempObject.ToString());
-                        if (tempAccuracy != 0)
+                        float accuracy = float.Parse(value.ToString());
+                        if (accuracy != 0)
                         {
-                            challengeButtons[i].player2Accuracy = float.Parse(tempObject.ToString()).ToString("#.##");
+                            challengeButtons[i].player2Accuracy = float.Parse(value.ToString()).ToString("#.##");
                         }
                         else
                         {
@@ -432,14 +432,14 @@ public class Activity : MonoBehaviour
                         challengeButtons[i].player2Accuracy = "0.00";
                     }
                 }
-                if (challengeDict.TryGetValue("Player1Reflex", out tempObject))
+                if (challengeDict.TryGetValue("Player1Reflex", out value))
                 {
-                    if (tempObject != null)
+                    if (value != null)
                     {
-                        float tempReflex = float.Parse(tempObject.ToString());
-                        if (tempReflex != 0)
+                        float reflex = float.Parse(value.ToString());
+                        if (reflex != 0)
                         {
-                            challengeButtons[i].player1Reflex = float.Parse(tempObject.ToString()).ToString("#.##");
+                            challengeButtons[i].player1Reflex = float.Parse(value.ToString()).ToString("#.##");
                         }
                         else
                         {
@@ -454,14 +454,14 @@ public class Activity : MonoBehaviour
                         challengeButtons[i].player1Reflex = "5.00";
                     }
                 }
-                if (challengeDict.TryGetValue("Player2Reflex", out tempObject))
+                if (challengeDict.TryGetValue("Player2Reflex", out value))
                 {
-                    if (tempObject != null)
+                    if (value != null)
                     {
-                        float tempReflex = float.Parse(tempObject.ToString());
-                        if (tempReflex != 0)
+                        float reflex = float.Parse(value.ToString());
+                        if (reflex != 0)
                         {
-                            challengeButtons[i].player2Reflex = float.Parse(tempObject.ToString()).ToString("#.##");
+                            challengeButtons[i].player2Reflex = float.Parse(value.ToString()).ToString("#.##");
                         }
                         else
                         {
@@ -536,23 +536,23 @@ public class Activity : MonoBehaviour
                     // Placeholder used when the challenge has no Player2 object, so the comparison
                     // below fails and the row stays eligible.
                     string player2Id = "0000000000";
-                    if (challengeDict.TryGetValue("Player2", out tempObject))
+                    if (challengeDict.TryGetValue("Player2", out value))
                     {
-                        if (tempObject != null)
+                        if (value != null)
                         {
-                            Dictionary<string, object> player2Dict = (tempObject as Dictionary<string, object>);
+                            Dictionary<string, object> player2Dict = (value as Dictionary<string, object>);
 
-                            if (player2Dict.TryGetValue("objectId", out tempObject))
+                            if (player2Dict.TryGetValue("objectId", out value))
                             {
-                                player2Id = tempObject.ToString();
+                                player2Id = value.ToString();
                             }
                         }
                     }
 
                     // Compared against the Parse user id, not the Facebook id used for the
                     // opponent above.
-                    bool me = ParseUser.CurrentUser.ObjectId == (player2Id);
-                    if (!me && !finishedMatches.Contains(challengeButtons[i].challengeId)) //not the player 2 from pending challenge
+                    bool isPlayer2 = ParseUser.CurrentUser.ObjectId == (player2Id);
+                    if (!isPlayer2 && !finishedMatches.Contains(challengeButtons[i].challengeId)) //not the player 2 from pending challenge
                     {
                         //complete - notify about complete challenge - only 1 button
                         challengeButtons[i].challengeText.text = challengeButtons[i].opponentName;

@@ -114,13 +114,13 @@ public class ChallengeButton : MonoBehaviour, IComparable<ChallengeButton> {
 
 		// Every button that queued on this id gets the sprite, including ones whose image is null,
 		// so profileSprite is filled even when nothing is shown.
-		List<ChallengeButton> outChallenge = holdPictureDict [opponentId];
-		for (int i = 0; i < outChallenge.Count; i++) {
-			if (outChallenge[i].profilePicture != null) {
-				outChallenge[i].profilePicture.sprite = returnedSprite;
+		List<ChallengeButton> waitingButtons = holdPictureDict [opponentId];
+		for (int i = 0; i < waitingButtons.Count; i++) {
+			if (waitingButtons[i].profilePicture != null) {
+				waitingButtons[i].profilePicture.sprite = returnedSprite;
 			}
 
-			outChallenge[i].profileSprite = returnedSprite;
+			waitingButtons[i].profileSprite = returnedSprite;
 		}
 	}
 
