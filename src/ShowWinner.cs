@@ -87,39 +87,39 @@ public class ShowWinner : MonoBehaviour {
 		localPlayerNameText.text = SocialTab.sts.profileName;
 		localPlayerNameText.enabled = true;
 
-		int opponentSetScore;
+		int opponentScore;
 		//If file doesnt contain opponent score, set opponent score to 0
-		if (!int.TryParse (currentChallenge.player1Score, out opponentSetScore))
-			opponentSetScore = 0;
-		int localGameScore = Score.ss.totalScore[0];
+		if (!int.TryParse (currentChallenge.player1Score, out opponentScore))
+			opponentScore = 0;
+		int localScore = Score.ss.totalScore[0];
 		// The local score is written back onto the challenge before the outcome is decided.
-		currentChallenge.player2Score = localGameScore.ToString ();
+		currentChallenge.player2Score = localScore.ToString ();
 		Activity.activityScript.finishedMatches.Add(currentChallenge.challengeId);
 
-		bool activeEventWon = false;
+		bool localPlayerWon = false;
 		// A win pays 100 coins and advances the win streak, a loss pays 50 and resets the streak
-		// to 0, and a tie pays 75 and leaves the streak unchanged. activeEventWon is true only on
+		// to 0, and a tie pays 75 and leaves the streak unchanged. localPlayerWon is true only on
 		// a win.
-		if (localGameScore > opponentSetScore) {
+		if (localScore > opponentScore) {
 			GameCenter.gcs.WinsInARow ();
 			localPlayerStatusText.text = "Victory";
 			opponentPlayerStatusText.text = "Defeat";
-			activeEventWon = true;
+			localPlayerWon = true;
 
 			coinsCountText.text = "+ " + 100;
 			Currency.cs.AddCoins (100);
-		} else if (localGameScore < opponentSetScore) {
+		} else if (localScore < opponentScore) {
 			ObscuredPrefs.SetInt ("WinsInARow", 0);
 			localPlayerStatusText.text = "Defeat";
 			opponentPlayerStatusText.text = "Victory";
-			activeEventWon = false;
+			localPlayerWon = false;
 
 			coinsCountText.text = "+ " + 50;
 			Currency.cs.AddCoins (50);
-		} else if (localGameScore == opponentSetScore) {
+		} else if (localScore == opponentScore) {
 			localPlayerStatusText.text = "Tie";
 			opponentPlayerStatusText.text = "Tie";
-			activeEventWon = false;
+			localPlayerWon = false;
 
 			coinsCountText.text = "+ " + 75;
 			Currency.cs.AddCoins (75);
@@ -139,8 +139,8 @@ public class ShowWinner : MonoBehaviour {
 		levelXPText.enabled = true;
 		coinsCountText.enabled = true;
 
-		scoreResultLocalText.text = localGameScore + " points";
-		scoreResultOpponentText.text = opponentSetScore + " points";
+		scoreResultLocalText.text = localScore + " points";
+		scoreResultOpponentText.text = opponentScore + " points";
 		scoreResultLocalText.enabled = true;
 		scoreResultOpponentText.enabled = true;
 
@@ -195,7 +195,7 @@ public class ShowWinner : MonoBehaviour {
 		// Each bar gets its share of 1236 units of width, the sum of both scores being the whole.
 		// For example, 300 against 100 gives 0.75 * 1236 = 927 for the local bar and 309 for the
 		// opponent bar.
-		float scoreWidthLocal = (float)localGameScore / (localGameScore+opponentSetScore);
+		float scoreWidthLocal = (float)localScore / (localScore+opponentScore);
 		float scoreWidthOpponent = Mathf.Abs (scoreWidthLocal - 1);
 		//Error prevention
 		if (float.IsNaN (scoreWidthLocal)) {
@@ -282,16 +282,16 @@ public class ShowWinner : MonoBehaviour {
 		if (randomMatch) {
 			// The values sent to the backend are read again from Score.ss, not taken from the
 			// parsed challenge fields.
-			ParseCode.pcs.RandomQueueFound (Score.ss.totalScore [0], Score.ss.theAccuracy, Score.ss.theReflex, MainMenu.mms.challengeId, activeEventWon, 100);
+			ParseCode.pcs.RandomQueueFound (Score.ss.totalScore [0], Score.ss.theAccuracy, Score.ss.theReflex, MainMenu.mms.challengeId, localPlayerWon, 100);
 		} else {
-			ParseCode.pcs.FinishChallenge (Score.ss.totalScore [0], Score.ss.theAccuracy, Score.ss.theReflex, MainMenu.mms.challengeId, activeEventWon, 100);
+			ParseCode.pcs.FinishChallenge (Score.ss.totalScore [0], Score.ss.theAccuracy, Score.ss.theReflex, MainMenu.mms.challengeId, localPlayerWon, 100);
 		}
 	}
 
 	/// <summary>
-	/// This shows a stored challenge result. In this method, opponentSetScore and the player1
-	/// fields fill the local side of the screen, while localGameScore and the player2 fields fill
-	/// the opponent side. Win and loss are decided with that same mapping.
+	/// This shows a stored challenge result. In this method the player1 fields fill the local side
+	/// of the screen and the player2 fields the opponent side. Win and loss are decided with that
+	/// same mapping.
 	/// </summary>
 	public void MultiplayerReplay() {
 		for (int i = 0; i < multiplayerImages.Length; i++) {
@@ -308,41 +308,41 @@ public class ShowWinner : MonoBehaviour {
 		localPlayerNameText.text = SocialTab.sts.profileName;
 		localPlayerNameText.enabled = true;
 
-		int opponentSetScore;
+		int localScore;
+		//If file doesnt contain local score, set local score to 0
+		if (!int.TryParse (currentChallenge.player1Score, out localScore))
+			localScore = 0;
+		int opponentScore;
 		//If file doesnt contain opponent score, set opponent score to 0
-		if (!int.TryParse (currentChallenge.player1Score, out opponentSetScore))
-			opponentSetScore = 0;
-		int localGameScore;
-		//Make sure local game score doesnt reset from first round
-		if (!int.TryParse (currentChallenge.player2Score, out localGameScore))
-			localGameScore = 0;
+		if (!int.TryParse (currentChallenge.player2Score, out opponentScore))
+			opponentScore = 0;
 
 		// The player1 score is written back onto player1Score before the outcome is compared. The
 		// comparison uses the values that were already parsed.
-		currentChallenge.player1Score = opponentSetScore.ToString ();
+		currentChallenge.player1Score = localScore.ToString ();
 		Activity.activityScript.finishedMatches.Add(currentChallenge.challengeId);
 
-		bool activeEventWon = false;
-		if (opponentSetScore > localGameScore) {
+		bool localPlayerWon = false;
+		if (localScore > opponentScore) {
 			GameCenter.gcs.WinsInARow ();
 			localPlayerStatusText.text = "Victory";
 			opponentPlayerStatusText.text = "Defeat";
-			activeEventWon = true;
+			localPlayerWon = true;
 
 			coinsCountText.text = "+ " + 100;
 			Currency.cs.AddCoins (100);
-		} else if (opponentSetScore < localGameScore) {
+		} else if (localScore < opponentScore) {
 			ObscuredPrefs.SetInt ("WinsInARow", 0);
 			localPlayerStatusText.text = "Defeat";
 			opponentPlayerStatusText.text = "Victory";
-			activeEventWon = false;
+			localPlayerWon = false;
 
 			coinsCountText.text = "+ " + 50;
 			Currency.cs.AddCoins (50);
-		} else if (opponentSetScore == localGameScore) {
+		} else if (localScore == opponentScore) {
 			localPlayerStatusText.text = "Tie";
 			opponentPlayerStatusText.text = "Tie";
-			activeEventWon = false;
+			localPlayerWon = false;
 
 			coinsCountText.text = "+ " + 75;
 			Currency.cs.AddCoins (75);
@@ -360,8 +360,8 @@ public class ShowWinner : MonoBehaviour {
 		levelXPText.enabled = true;
 		coinsCountText.enabled = true;
 
-		scoreResultLocalText.text = opponentSetScore + " points";
-		scoreResultOpponentText.text = localGameScore + " points";
+		scoreResultLocalText.text = localScore + " points";
+		scoreResultOpponentText.text = opponentScore + " points";
 		scoreResultLocalText.enabled = true;
 		scoreResultOpponentText.enabled = true;
 		float localAccuracyFloat;
@@ -416,7 +416,7 @@ public class ShowWinner : MonoBehaviour {
 		reflexResultLocalText.enabled = true;
 		reflexResultOpponentText.enabled = true;
 
-		float scoreWidthLocal = (float)opponentSetScore / (opponentSetScore+localGameScore);
+		float scoreWidthLocal = (float)localScore / (localScore+opponentScore);
 		float scoreWidthOpponent = Mathf.Abs (scoreWidthLocal - 1);
 		//Error prevention
 		if (float.IsNaN (scoreWidthLocal)) {
@@ -494,7 +494,7 @@ public class ShowWinner : MonoBehaviour {
 
 		// This replay path ends by deleting the challenge on the backend, passing the same win
 		// flag and the value 100.
-		ParseCode.pcs.DeleteChallenge (currentChallenge.challengeId, activeEventWon, 100);
+		ParseCode.pcs.DeleteChallenge (currentChallenge.challengeId, localPlayerWon, 100);
 
 	}
 
