@@ -181,11 +181,11 @@ public class MainMenu : MonoBehaviour
 		// the board at any screen size.
 		Vector3 bot = Camera.main.WorldToScreenPoint (new Vector3 (0f, -3.0894f, 0f));
 		float normalized = bot.y / Screen.height;
-		Vector2 sizeChange = Activity.activityScript.mainCanvas.GetComponent < RectTransform >().sizeDelta;
-		normalized *= sizeChange.y;
+		Vector2 canvasSize = Activity.activityScript.mainCanvas.GetComponent < RectTransform >().sizeDelta;
+		normalized *= canvasSize.y;
 		normalized *= 1.22f;
-		winnerTextBot.rectTransform.anchoredPosition = new Vector3 (sizeChange.x / 2, normalized);
-		winnerTextTop.rectTransform.anchoredPosition = new Vector3 (sizeChange.x / 2, -normalized);
+		winnerTextBot.rectTransform.anchoredPosition = new Vector3 (canvasSize.x / 2, normalized);
+		winnerTextTop.rectTransform.anchoredPosition = new Vector3 (canvasSize.x / 2, -normalized);
 
 		winnerTextTopEnd = winnerTextTop.rectTransform.anchoredPosition3D;
 		winnerTextBotEnd = winnerTextBot.rectTransform.anchoredPosition3D;
@@ -196,7 +196,7 @@ public class MainMenu : MonoBehaviour
 		winnerTextBotStart = new Vector3 (winnerTextBotEnd.x, winnerTextBotEnd.y - 2048, winnerTextBotEnd.z); 
 
 		tutorialY = tutorialText.transform.localPosition.y;
-		tapY = -(sizeChange.y - tapText.rectTransform.sizeDelta.y * 1.55f);
+		tapY = -(canvasSize.y - tapText.rectTransform.sizeDelta.y * 1.55f);
 		// Parks both texts far off screen after their real Y has been saved; the saved tutorialY
 		// and computed tapY are kept for placing them later.
 		tutorialText.transform.localPosition = new Vector2 (tutorialText.transform.localPosition.x, 10000);
@@ -214,24 +214,24 @@ public class MainMenu : MonoBehaviour
 		int winningPlayer = 0;
 		int playersPlaying = Score.ss.totalScore.Count;
 
-		int totalGamesPlayed = ObscuredPrefs.GetInt ("GameAmount");
+		int gameAmount = ObscuredPrefs.GetInt ("GameAmount");
 
-		// Games actually played: totalGamesPlayed minus gamesToPlay, which counts down to 0 when
+		// Games actually played: gameAmount minus gamesToPlay, which counts down to 0 when
 		// the match ends normally.
-		int gamesPlayed = totalGamesPlayed - gamesToPlay;
+		int gamesPlayed = gameAmount - gamesToPlay;
 
 
 		// Here gamesToPlay is -1, or the match was won by score before all games ran, so the
 		// remaining count comes from PauseMenu instead.
 		if (gamesToPlay == -1)
 		{
-			gamesPlayed = totalGamesPlayed - PauseMenu.pms.gamesToPlayQuit;
+			gamesPlayed = gameAmount - PauseMenu.pms.gamesToPlayQuit;
 		}
 		else
 		{
 			if (wonByScore)
 			{
-				gamesPlayed = totalGamesPlayed - PauseMenu.pms.gamesToPlayQuit;
+				gamesPlayed = gameAmount - PauseMenu.pms.gamesToPlayQuit;
 			}
 		} 
 
@@ -239,9 +239,9 @@ public class MainMenu : MonoBehaviour
 		wonByScore = false;
 
 		// Each game played pays 10 coins. For example, 5 games gives 50 coins.
-		int expToLevel = (gamesPlayed * 10);
-		Currency.cs.AddCoins (expToLevel);
-		coinBonus.text = "+ " + expToLevel;
+		int coinsEarned = (gamesPlayed * 10);
+		Currency.cs.AddCoins (coinsEarned);
+		coinBonus.text = "+ " + coinsEarned;
 
 		// Each game gives 20 experience, capped at 400, which is reached at 20 games. For example,
 		// 5 games gives 100.
@@ -302,48 +302,48 @@ public class MainMenu : MonoBehaviour
 
 		// Integer division before the float conversion, so the slot width is whole. For example, 4
 		// players gives 384 and 5 players gives 307.
-		float widthPadder = 1536 / playersPlaying;
+		float slotWidth = 1536 / playersPlaying;
 
 		// With an even count the two middle bars sit half a slot either side of the centre. For 4
 		// players the x positions are -576, -192, 192 and 576.
 		if (playersPlaying % 2 == 0) 
 		{
 			int whichItem = Mathf.RoundToInt (playersPlaying / 2);
-			float halfWidth = widthPadder / 2f;
+			float barX = slotWidth / 2f;
 
-			localScoreBars [whichItem].rectTransform.anchoredPosition = new Vector2 (halfWidth, localScoreBars [whichItem].rectTransform.anchoredPosition.y);
+			localScoreBars [whichItem].rectTransform.anchoredPosition = new Vector2 (barX, localScoreBars [whichItem].rectTransform.anchoredPosition.y);
 
-			halfWidth += widthPadder;
+			barX += slotWidth;
 
 			if (playersPlaying > 2) 
 			{
 				for (int i = whichItem + 1; i < playersPlaying; i++)
 				{
-					localScoreBars [i].rectTransform.anchoredPosition = new Vector2 (halfWidth, localScoreBars [i].rectTransform.anchoredPosition.y);
-					halfWidth += widthPadder;
+					localScoreBars [i].rectTransform.anchoredPosition = new Vector2 (barX, localScoreBars [i].rectTransform.anchoredPosition.y);
+					barX += slotWidth;
 				}
 			}
 
-			halfWidth = -1f * (widthPadder / 2f);
+			barX = -1f * (slotWidth / 2f);
 			whichItem = Mathf.RoundToInt (playersPlaying / 2) - 1;
 
-			localScoreBars [whichItem].rectTransform.anchoredPosition = new Vector2 (halfWidth, localScoreBars [whichItem].rectTransform.anchoredPosition.y);
+			localScoreBars [whichItem].rectTransform.anchoredPosition = new Vector2 (barX, localScoreBars [whichItem].rectTransform.anchoredPosition.y);
 
-			halfWidth -= widthPadder;
+			barX -= slotWidth;
 
 			if (playersPlaying > 2) 
 			{
 				for (int i = whichItem - 1; i >= 0; i--)
 				{
-					localScoreBars [i].rectTransform.anchoredPosition = new Vector2 (halfWidth, localScoreBars [i].rectTransform.anchoredPosition.y);
-					halfWidth -= widthPadder;
+					localScoreBars [i].rectTransform.anchoredPosition = new Vector2 (barX, localScoreBars [i].rectTransform.anchoredPosition.y);
+					barX -= slotWidth;
 				}
 			}
 		}
 		else
 		{
 			// With an odd count the middle bar sits at 0. The left loop starts on the middle bar
-			// again, which is why halfWidth begins at 0. For 3 players the x positions are -512, 0
+			// again, which is why barX begins at 0. For 3 players the x positions are -512, 0
 			// and 512.
 			int whichItem = Mathf.FloorToInt (playersPlaying / 2);
 
@@ -352,23 +352,23 @@ public class MainMenu : MonoBehaviour
 			if (playersPlaying > 1)
 			{
 
-				float halfWidth = 0f;
+				float barX = 0f;
 
 				{
 					for (int i = whichItem; i >= 0; i--)
 					{
-						localScoreBars [i].rectTransform.anchoredPosition = new Vector2 (halfWidth, localScoreBars [i].rectTransform.anchoredPosition.y);
-						halfWidth -= widthPadder;
+						localScoreBars [i].rectTransform.anchoredPosition = new Vector2 (barX, localScoreBars [i].rectTransform.anchoredPosition.y);
+						barX -= slotWidth;
 					}
 				}
 
-				halfWidth = widthPadder;
+				barX = slotWidth;
 
 				{
 					for (int i = whichItem + 1; i < playersPlaying; i++)
 					{
-						localScoreBars [i].rectTransform.anchoredPosition = new Vector2 (halfWidth, localScoreBars [i].rectTransform.anchoredPosition.y);
-						halfWidth += widthPadder;
+						localScoreBars [i].rectTransform.anchoredPosition = new Vector2 (barX, localScoreBars [i].rectTransform.anchoredPosition.y);
+						barX += slotWidth;
 					}
 				}
 			}
@@ -849,17 +849,17 @@ public class MainMenu : MonoBehaviour
 
 			if (allowSameGame)
 			{
-				int startingValue = 0;
+				int gamesQueued = 0;
 
 				// Repeats are allowed, so the whole list is appended in full passes until the
 				// queue is large enough. This can go past gamesToPlay: for example, 5 games from 3
 				// choices queues 6.
-				while (startingValue < gamesToPlay)
+				while (gamesQueued < gamesToPlay)
 				{
 					for (int i = 0; i < selectedGames.Count; i++)
 					{
 						whichGames.Add (selectedGames [i]);
-						startingValue++;
+						gamesQueued++;
 					}
 				}
 			}
@@ -945,17 +945,17 @@ public class MainMenu : MonoBehaviour
 			Score.ss.totalScore.Add (0);
 		}
 
-		int widthSkipper = 0;
+		int bordersStart = 0;
 
 		for (int i = 0; i < bottomPlayers; i++)
 		{
 			Score.ss.playerScores.Add (GroupController.gcs.allGroups [whichBotGroup].texts [i]);
 			// Each group's texts and images are stored in thirds. Per-player images come first,
 			// and the borders start one third in.
-			widthSkipper = GroupController.gcs.allGroups [whichBotGroup].images.Length / 3;
+			bordersStart = GroupController.gcs.allGroups [whichBotGroup].images.Length / 3;
 			Score.ss.playerImages.Add (GroupController.gcs.allGroups [whichBotGroup].images [i]);
 			Score.ss.playerButtons.Add (GroupController.gcs.allGroups [whichBotGroup].buttons [i]);
-			Score.ss.playerBorders.Add (GroupController.gcs.allGroups [whichBotGroup].images [widthSkipper + i]);
+			Score.ss.playerBorders.Add (GroupController.gcs.allGroups [whichBotGroup].images [bordersStart + i]);
 			Score.ss.reflexTimes.Add (new List <float>());
 			Score.ss.truesHitLocal.Add (new List<int>());
 		}
@@ -968,18 +968,18 @@ public class MainMenu : MonoBehaviour
 			Score.ss.totalScore.Add (0);
 		}
 			
-		widthSkipper = 0;
+		bordersStart = 0;
 		// Top groups are numbered 4 plus the player count, so 0 top players leaves the index at 4.
 		whichTopGroup = whichTopGroup + 4;
 
 		for (int i = 0; i < topPlayers; i++)
 		{
 			Score.ss.playerScores.Add (GroupController.gcs.allGroups [whichTopGroup].texts [i]);
-			widthSkipper = GroupController.gcs.allGroups [whichTopGroup].images.Length / 3;
+			bordersStart = GroupController.gcs.allGroups [whichTopGroup].images.Length / 3;
 
 			Score.ss.playerImages.Add (GroupController.gcs.allGroups [whichTopGroup].images [i]);
 			Score.ss.playerButtons.Add (GroupController.gcs.allGroups [whichTopGroup].buttons [i]);
-			Score.ss.playerBorders.Add (GroupController.gcs.allGroups [whichTopGroup].images [widthSkipper + i]);
+			Score.ss.playerBorders.Add (GroupController.gcs.allGroups [whichTopGroup].images [bordersStart + i]);
 			Score.ss.reflexTimes.Add (new List <float>());
 			Score.ss.truesHitLocal.Add (new List<int>());
 		}
