@@ -79,11 +79,11 @@ public class AnalyticsIntegration : MonoBehaviour
 	/// The event records the component's ToString() text, which includes the GameObject name, not
 	/// just the type.
 	/// </summary>
-	public void SkipLevel (MonoBehaviour gameName)
+	public void SkipLevel (MonoBehaviour game)
 	{
 		Analytics.CustomEvent ("Skipped Games", new Dictionary<string, object>
 		{ 
-			{ "Game Name", gameName.ToString () },
+			{ "Game Name", game.ToString () },
 		});
 	}
 

@@ -13,10 +13,10 @@ public class UniRatePlayerPrefs
     public static DateTime GetDate(string key)
     {
         string toparse = PlayerPrefs.GetString(key);
-        long num = 0;
-        if (long.TryParse(toparse, out num))
+        long ticks = 0;
+        if (long.TryParse(toparse, out ticks))
         {
-            return new DateTime(num);
+            return new DateTime(ticks);
         }
         // A missing or unparsable key gives MaxValue.
         return DateTime.MaxValue;
