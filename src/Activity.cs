@@ -304,7 +304,7 @@ public class Activity : MonoBehaviour
 		challengeComplete.Clear();
         activeChallenges.Clear();
 
-        // Cached profile pictures are dropped on every rebuild.
+        // Buttons still waiting for a picture download are forgotten on every rebuild.
         ChallengeButton.holdPictureDict.Clear();
 
 
