@@ -16,7 +16,7 @@ public static class SceneBuilder
 
 	static Transform canvas, prefabs;
 	static Canvas mainCanvas;
-	static Dictionary<string, MonoBehaviour> s;
+	static Dictionary<string, MonoBehaviour> scripts;
 
 	public static GameObject Build()
 	{
@@ -37,7 +37,7 @@ public static class SceneBuilder
 		c.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1080, 1920);
 		c.AddComponent<GraphicRaycaster>();
 
-		s = new Dictionary<string, MonoBehaviour>();
+		scripts = new Dictionary<string, MonoBehaviour>();
 		Assembly game = typeof(MainMenu).Assembly;
 		foreach (string name in Order)
 		{
@@ -46,11 +46,11 @@ public static class SceneBuilder
 				GameObject o = Obj(n, canvas);
 				MonoBehaviour b = (MonoBehaviour)o.AddComponent(game.GetType(n));
 				b.enabled = name != "*" && !StartDisabled.Contains(n);
-				s[n] = b;
+				scripts[n] = b;
 			}
 		}
 		Wire();
-		foreach (MonoBehaviour b in s.Values)
+		foreach (MonoBehaviour b in scripts.Values)
 		{
 			Fill(b, b.transform);
 		}
@@ -58,7 +58,7 @@ public static class SceneBuilder
 		return root;
 	}
 
-	static T Get<T>() where T : MonoBehaviour { return (T)s[typeof(T).Name]; }
+	static T Get<T>() where T : MonoBehaviour { return (T)scripts[typeof(T).Name]; }
 
 	public static GameObject Obj(string name, Transform parent)
 	{
@@ -116,7 +116,7 @@ public static class SceneBuilder
 		gc.rightAnchor.transform.localPosition = new Vector3(540, 960, 0);
 
 		// MainMenu: the games, the player-select slots and the results bars.
-		mm.pooledGames = Games.Select(g => s[g]).ToList();
+		mm.pooledGames = Games.Select(g => scripts[g]).ToList();
 		mm.theCanvas = Get<LoadOnline>().theCanvas = (RectTransform)canvas;
 		Transform select = Obj("PlayerSelect", canvas).transform;
 		mm.playerSelect = new List<Image>();

@@ -54,10 +54,10 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal const double Frame = 1.0 / 60;
-		internal static double t, rt;
+		internal static double gameTime, realTime;
 		public static float timeScale { get; set; } = 1;
 		public static float deltaTime => (float)(Frame * timeScale);
-		public static float realtimeSinceStartup => (float)rt;
+		public static float realtimeSinceStartup => (float)realTime;
 	}
 
 	public static class Debug
@@ -83,14 +83,14 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Camera> cameras = new List<Camera>();
 		internal static List<MonoBehaviour> starts = new List<MonoBehaviour>();
-		internal static List<Coroutine> cos = new List<Coroutine>();
+		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<Inv> invokes = new List<Inv>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		internal static void Reset()
 		{
-			behaviours.Clear(); objects.Clear(); cameras.Clear(); starts.Clear(); cos.Clear(); invokes.Clear();
-			frame = 0; Time.t = Time.rt = 0; Time.timeScale = 1;
+			behaviours.Clear(); objects.Clear(); cameras.Clear(); starts.Clear(); coroutines.Clear(); invokes.Clear();
+			frame = 0; Time.gameTime = Time.realTime = 0; Time.timeScale = 1;
 			Input.Clear(); PlayerPrefs.Load(); Application.Load(); Social.Reset(); Loom.Clear();
 		}
 
@@ -154,7 +154,7 @@ namespace UnityEngine
 		{
 			if (!Live(b)) return;
 			if (!b.awoken) { b.awoken = true; Message(b, "Awake"); }
-			if (Live(b) && b.en && !b.on) TurnOn(b);
+			if (Live(b) && b.isEnabled && !b.on) TurnOn(b);
 		}
 
 		static void TurnOn(MonoBehaviour b)
@@ -167,8 +167,8 @@ namespace UnityEngine
 		internal static void EnabledChanged(MonoBehaviour b)
 		{
 			if (!Live(b) || !b.awoken) return;
-			if (b.en && !b.on) TurnOn(b);
-			else if (!b.en && b.on) { b.on = false; Message(b, "OnDisable"); }
+			if (b.isEnabled && !b.on) TurnOn(b);
+			else if (!b.isEnabled && b.on) { b.on = false; Message(b, "OnDisable"); }
 		}
 
 		internal static void Destroy(Object o)
@@ -284,8 +284,8 @@ namespace UnityEngine
 		{
 			if (e == null) return null;
 			if (!Live(b)) { Debug.LogError("Coroutine couldn't be started because the the game object '" + b.name + "' is inactive!"); return null; }
-			var c = new Coroutine { owner = b, e = e };
-			cos.Add(c);
+			var c = new Coroutine { owner = b, routine = e };
+			coroutines.Add(c);
 			Advance(c);
 			return c;
 		}
@@ -298,10 +298,10 @@ namespace UnityEngine
 				while (!c.done)
 				{
 					bool more;
-					try { more = c.e.MoveNext(); } catch (Exception x) { Debug.LogException(x); more = false; }
+					try { more = c.routine.MoveNext(); } catch (Exception x) { Debug.LogException(x); more = false; }
 					if (c.done) return;
 					if (!more) { Finish(c); return; }
-					object y = c.e.Current;
+					object y = c.routine.Current;
 					c.wait = y; c.waitFrame = inStep ? frame : frame - 1; c.child = null;
 					if (y is Coroutine sub)
 					{
@@ -311,14 +311,14 @@ namespace UnityEngine
 					}
 					if (y is IEnumerator ie)
 					{
-						var s = new Coroutine { owner = c.owner, e = ie };
-						cos.Add(s);
+						var s = new Coroutine { owner = c.owner, routine = ie };
+						coroutines.Add(s);
 						s.waiters.Add(c); c.wait = s; c.child = s;
 						Advance(s);
 						if (s.done) continue;
 						return;
 					}
-					if (y is WaitForSeconds w) c.until = Time.t + w.seconds;
+					if (y is WaitForSeconds w) c.until = Time.gameTime + w.seconds;
 					return;
 				}
 			}
@@ -328,19 +328,19 @@ namespace UnityEngine
 		static void Finish(Coroutine c)
 		{
 			c.done = true;
-			cos.Remove(c);
+			coroutines.Remove(c);
 			foreach (var w in c.waiters) if (!w.done && !w.running && w.wait == c) Advance(w);
 		}
 
 		internal static void StopCos(MonoBehaviour b, Func<Coroutine, bool> which)
 		{
-			foreach (var c in cos.ToArray()) if (c.owner == (object)b && !c.done && which(c)) Stop(c);
+			foreach (var c in coroutines.ToArray()) if (c.owner == (object)b && !c.done && which(c)) Stop(c);
 		}
 
 		static void Stop(Coroutine c)
 		{
 			c.done = true;
-			cos.Remove(c);
+			coroutines.Remove(c);
 			if (c.child != null && !c.child.done) Stop(c.child);
 		}
 
@@ -350,7 +350,7 @@ namespace UnityEngine
 			switch (c.wait)
 			{
 				case WaitForEndOfFrame _: case Coroutine _: return false;
-				case WaitForSeconds _: return Time.t >= c.until - 1e-6;
+				case WaitForSeconds _: return Time.gameTime >= c.until - 1e-6;
 				case WWW w: return w.isDone;
 				default: return true;
 			}
@@ -358,7 +358,7 @@ namespace UnityEngine
 
 		// ---- Invoke
 		internal static void AddInvoke(MonoBehaviour b, string name, float time, float rate) =>
-			invokes.Add(new Inv { owner = b, name = name, at = Time.t + time, rate = rate });
+			invokes.Add(new Inv { owner = b, name = name, at = Time.gameTime + time, rate = rate });
 
 		internal static void CancelInvokes(MonoBehaviour b, string name)
 		{
@@ -379,7 +379,7 @@ namespace UnityEngine
 				foreach (var b in batch)
 				{
 					b.startQueued = false;
-					if (b.started || !Live(b) || !b.en) continue;
+					if (b.started || !Live(b) || !b.isEnabled) continue;
 					b.started = true;
 					Message(b, "Start");
 				}
@@ -388,18 +388,18 @@ namespace UnityEngine
 			Each("Update");
 			foreach (var i in invokes.ToArray())
 			{
-				if (i.dead || i.owner.destroyed || Time.t + 1e-6 < i.at) continue;
+				if (i.dead || i.owner.destroyed || Time.gameTime + 1e-6 < i.at) continue;
 				if (i.rate > 0) i.at += i.rate; else { i.dead = true; invokes.Remove(i); }
 				var m = Find(i.owner.GetType(), i.name, 0);
 				if (m == null) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.name + " couldn't be called.");
 				else Call(i.owner, m);
 			}
-			foreach (var c in cos.ToArray()) if (Ready(c)) Advance(c);
-			foreach (var c in cos.ToArray()) if (!c.done && !c.running && c.wait is WaitForEndOfFrame) Advance(c);
+			foreach (var c in coroutines.ToArray()) if (Ready(c)) Advance(c);
+			foreach (var c in coroutines.ToArray()) if (!c.done && !c.running && c.wait is WaitForEndOfFrame) Advance(c);
 			inStep = false;
 			frame++;
-			Time.t += Time.Frame * Time.timeScale;
-			Time.rt += Time.Frame;
+			Time.gameTime += Time.Frame * Time.timeScale;
+			Time.realTime += Time.Frame;
 			Input.EndFrame();
 		}
 
@@ -407,7 +407,7 @@ namespace UnityEngine
 		{
 			foreach (var b in behaviours.ToArray())
 			{
-				if (!b.started || !b.on || !b.en || !Live(b)) continue;
+				if (!b.started || !b.on || !b.isEnabled || !Live(b)) continue;
 				var m = Find(b.GetType(), message, 0);
 				if (m != null) Call(b, m);
 			}

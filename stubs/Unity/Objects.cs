@@ -80,13 +80,13 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		internal bool en = true;
+		internal bool isEnabled = true;
 		public bool enabled
 		{
-			get => en;
-			set { if (en == value) return; en = value; if (this is MonoBehaviour m) Engine.EnabledChanged(m); }
+			get => isEnabled;
+			set { if (isEnabled == value) return; isEnabled = value; if (this is MonoBehaviour m) Engine.EnabledChanged(m); }
 		}
-		public bool isActiveAndEnabled => en && go != null && go.activeInHierarchy;
+		public bool isActiveAndEnabled => isEnabled && go != null && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -99,7 +99,7 @@ namespace UnityEngine
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return Engine.StartCo(this, Engine.Call(this, m) as IEnumerator);
 		}
-		public void StopCoroutine(IEnumerator routine) => Engine.StopCos(this, c => c.e == routine);
+		public void StopCoroutine(IEnumerator routine) => Engine.StopCos(this, c => c.routine == routine);
 		public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
 		public void CancelInvoke(string methodName) => Engine.CancelInvokes(this, methodName);
@@ -155,7 +155,7 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator e;
+		internal IEnumerator routine;
 		internal bool done, running;
 		internal object wait;
 		internal int waitFrame;

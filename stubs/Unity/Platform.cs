@@ -18,26 +18,26 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly object gate = new object();
-		static List<Touch> cur = new List<Touch>(), next = new List<Touch>();
+		static List<Touch> touches = new List<Touch>(), nextTouches = new List<Touch>();
 		static HashSet<KeyCode> keys = new HashSet<KeyCode>(), nextKeys = new HashSet<KeyCode>();
 
 		internal static void Queue(KeyCode k) { lock (gate) nextKeys.Add(k); }
-		internal static void Queue(Vector2 pos, TouchPhase phase) { lock (gate) next.Add(new Touch { position = pos, phase = phase }); }
+		internal static void Queue(Vector2 pos, TouchPhase phase) { lock (gate) nextTouches.Add(new Touch { position = pos, phase = phase }); }
 		internal static void BeginFrame()
 		{
 			lock (gate)
 			{
-				(cur, next) = (next, cur); next.Clear();
+				(touches, nextTouches) = (nextTouches, touches); nextTouches.Clear();
 				(keys, nextKeys) = (nextKeys, keys); nextKeys.Clear();
 			}
 		}
-		internal static void EndFrame() { cur.Clear(); keys.Clear(); }
-		internal static void Clear() { lock (gate) { cur.Clear(); next.Clear(); keys.Clear(); nextKeys.Clear(); } }
+		internal static void EndFrame() { touches.Clear(); keys.Clear(); }
+		internal static void Clear() { lock (gate) { touches.Clear(); nextTouches.Clear(); keys.Clear(); nextKeys.Clear(); } }
 
-		public static int touchCount => cur.Count;
-		public static Touch GetTouch(int index) => cur[index];
+		public static int touchCount => touches.Count;
+		public static Touch GetTouch(int index) => touches[index];
 		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
-		public static bool anyKeyDown => keys.Count > 0 || cur.Exists(t => t.phase == TouchPhase.Began);
+		public static bool anyKeyDown => keys.Count > 0 || touches.Exists(t => t.phase == TouchPhase.Began);
 	}
 
 	public static class Random
@@ -78,7 +78,7 @@ namespace UnityEngine
 			get
 			{
 				foreach (var c in Engine.cameras)
-					if (!c.destroyed && c.en && c.go.activeInHierarchy) return c;
+					if (!c.destroyed && c.isEnabled && c.go.activeInHierarchy) return c;
 				return null;
 			}
 		}
