@@ -186,7 +186,7 @@ public class ChallengeTests
 	[Theory]
 	[InlineData(-10, "Victory", "+ 100")]
 	[InlineData(0, "Tie", "+ 75")]
-	public void AnAnsweredChallengeIsWonTiedOrLostAgainstTheStoredScore(int challengerScore, string result, string coins)
+	public void AnAnsweredChallengeIsWonOrTiedAgainstTheStoredScore(int challengerScore, string result, string coins)
 	{
 		string data = Online.Data(Online.Challenge("c1", "2", "1", challengerScore));
 		Game.Start(fbUser: "1:Ann", parseData: data);
