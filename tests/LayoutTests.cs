@@ -16,7 +16,7 @@ public class LayoutTests
 		Assert.Equal(-142.0f, Y("ResizeTop.theButton"), 1);
 		Assert.Equal(248.4f, H("ResizeBox.theBoarder"), 1);
 		Assert.Equal(374.06f, Y("ResizeBox.questionBox"), 1);
-		Assert.Equal(-(374.06f), Y("ResizeBoxTop.colorTapBox"), 1);
+		Assert.Equal(-374.06f, Y("ResizeBoxTop.colorTapBox"), 1);
 		Assert.Equal(-1820f + 50.6f, Y("ResizeTutorial.curvedBot"), 1);
 		Assert.Equal(Y("ResizeTutorial.answerBox"), Y("MainMenu.correctText"));
 		Assert.Equal(1f, Game.Get<float>("ResizeTest.canvasMath"));
