@@ -419,7 +419,7 @@ public class Activity : MonoBehaviour
                         float accuracy = float.Parse(value.ToString());
                         if (accuracy != 0)
                         {
-                            challengeButtons[i].player2Accuracy = float.Parse(value.ToString()).ToString("#.##");
+                            challengeButtons[i].player2Accuracy = accuracy.ToString("#.##");
                         }
                         else
                         {
@@ -439,7 +439,7 @@ public class Activity : MonoBehaviour
                         float reflex = float.Parse(value.ToString());
                         if (reflex != 0)
                         {
-                            challengeButtons[i].player1Reflex = float.Parse(value.ToString()).ToString("#.##");
+                            challengeButtons[i].player1Reflex = reflex.ToString("#.##");
                         }
                         else
                         {
@@ -461,7 +461,7 @@ public class Activity : MonoBehaviour
                         float reflex = float.Parse(value.ToString());
                         if (reflex != 0)
                         {
-                            challengeButtons[i].player2Reflex = float.Parse(value.ToString()).ToString("#.##");
+                            challengeButtons[i].player2Reflex = reflex.ToString("#.##");
                         }
                         else
                         {
